@@ -1,0 +1,9 @@
+/// <summary>
+/// Has only an empty constructor and no fields.
+/// </summary>
+public class MrJack_Model
+{
+    public MrJack_Model()
+    {
+    }
+}
