@@ -1,0 +1,19 @@
+// The host's command-line options after the scene name: --mode and --players.
+using System.Collections.Generic;
+
+public class HostOptions
+{
+    public string mode = "";
+    public int players;
+
+    public static HostOptions Parse(string[] args)
+    {
+        HostOptions o = new HostOptions();
+        List<string> list = new List<string>(args);
+        int i = list.IndexOf("--mode");
+        if (i >= 0 && i + 1 < list.Count) o.mode = list[i + 1];
+        i = list.IndexOf("--players");
+        if (i >= 0 && i + 1 < list.Count) o.players = int.Parse(list[i + 1]);
+        return o;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 比赛组信息
+/// </summary>
+public class CompetitionGroupInfo
+{
+}

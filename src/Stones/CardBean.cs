@@ -1,0 +1,9 @@
+namespace Stones
+{
+    /// <summary>
+    /// 手牌数据
+    /// </summary>
+    public class CardBean
+    {
+    }
+}

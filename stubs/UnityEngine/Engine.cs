@@ -1,0 +1,246 @@
+// Stand-ins for Unity's small engine services: Debug, Resources (what the host registered under a
+// path), PlayerPrefs (kept in a file, as on a device), Screen, Application, SystemInfo, Input
+// (touches and axes the host sets), Sprite, Canvas and the audio classes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public interface ILogger
+    {
+        bool logEnabled { get; set; }
+    }
+
+    public static class Debug
+    {
+        private class Logger : ILogger
+        {
+            public bool logEnabled { get; set; } = true;
+        }
+
+        public static readonly ILogger unityLogger = new Logger();
+
+        /// <summary>Where Log writes; the host points it at standard output.</summary>
+        public static Action<string> sink = s => Console.WriteLine(s);
+
+        public static void Log(object message) { if (unityLogger.logEnabled) sink("[log] " + message); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogWarning(object message) { if (unityLogger.logEnabled) sink("[warning] " + message); }
+        public static void LogError(object message) { if (unityLogger.logEnabled) sink("[error] " + message); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void LogException(Exception e) { sink("[exception] " + e); }
+    }
+
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+
+        /// <summary>Makes an object loadable under a path, as a file under Resources/ would be.</summary>
+        public static void Register(string path, Object asset) { assets[path] = asset; }
+
+        public static Object Load(string path)
+        {
+            Object asset;
+            return assets.TryGetValue(path, out asset) ? asset : null;
+        }
+
+        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+    }
+
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, string> values;
+
+        /// <summary>The device's file: $UNITY_PLAYERPREFS, else playerprefs.json in the user's data folder.</summary>
+        public static string FilePath
+        {
+            get
+            {
+                string env = Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS");
+                if (!string.IsNullOrEmpty(env)) return env;
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameHall", "playerprefs.json");
+            }
+        }
+
+        private static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (values == null)
+                {
+                    values = File.Exists(FilePath)
+                        ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
+                        : new Dictionary<string, string>();
+                }
+                return values;
+            }
+        }
+
+        /// <summary>Drops what is held in memory, so the next read comes from the file again.</summary>
+        public static void Reload() { values = null; }
+
+        public static void Save()
+        {
+            string dir = Path.GetDirectoryName(FilePath);
+            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+        }
+
+        private static void Set(string key, string value) { Values[key] = value; Save(); }
+
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
+        public static void SetString(string key, string value) { Set(key, value); }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { int i; return int.TryParse(GetString(key, null), out i) ? i : defaultValue; }
+        public static void SetInt(string key, int value) { Set(key, value.ToString()); }
+        public static float GetFloat(string key) { return GetFloat(key, 0); }
+        public static float GetFloat(string key, float defaultValue) { float f; return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue; }
+        public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+    }
+
+    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width = 1920;
+        public static int height = 1080;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+        public static ScreenOrientation orientation = ScreenOrientation.Portrait;
+    }
+
+    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer, WindowsEditor, OSXEditor }
+
+    public static class Application
+    {
+        public static string version = "1.0.0";
+        public static bool runInBackground;
+        public static int targetFrameRate = -1;
+        public static RuntimePlatform platform = RuntimePlatform.Android;
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+        public static string persistentDataPath { get { return Path.GetDirectoryName(PlayerPrefs.FilePath); } }
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier = "device-0001";
+        public static string deviceModel = "StandIn Phone";
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public Vector2 deltaPosition;
+        public TouchPhase phase;
+    }
+
+    public enum KeyCode { None, Space = 32, Escape = 27, Return = 13, Mouse0 = 323 }
+
+    public static class Input
+    {
+        private static Touch[] current = new Touch[0];
+        private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+
+        public static bool multiTouchEnabled;
+        public static Touch[] touches { get { return (Touch[])current.Clone(); } }
+        public static int touchCount { get { return current.Length; } }
+        public static Touch GetTouch(int index) { return current[index]; }
+        public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
+        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+        public static bool GetMouseButton(int button) { return false; }
+
+        /// <summary>The host's part: the touches, axes and released keys of the next frames.</summary>
+        public static void Set(Touch[] touchList, Dictionary<string, float> axisValues, params KeyCode[] released)
+        {
+            current = touchList ?? new Touch[0];
+            axes.Clear();
+            if (axisValues != null) foreach (KeyValuePair<string, float> p in axisValues) axes[p.Key] = p.Value;
+            keysUp.Clear();
+            foreach (KeyCode k in released) keysUp.Add(k);
+        }
+    }
+
+    /// <summary>A picture; the host makes blank ones named after what the code looks up.</summary>
+    public class Sprite : Object
+    {
+        public Sprite() { }
+        public Sprite(string name) { this.name = name; }
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+    public class Canvas : Behaviour
+    {
+        public float scaleFactor = 1f;
+        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
+        public int sortingOrder;
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+        public float orthographicSize = 5;
+    }
+
+    /// <summary>A sound; the host makes silent ones named after what the code looks up.</summary>
+    public class AudioClip : Object
+    {
+        [SerializeField] private float m_Length = 1f;
+
+        public float length { get { return m_Length; } }
+
+        public static AudioClip Create(string name, float length)
+        {
+            AudioClip clip = new AudioClip();
+            clip.name = name;
+            clip.m_Length = length;
+            return clip;
+        }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool mute;
+        public bool loop;
+        public float volume = 1f;
+        public bool playOnAwake;
+        [NonSerialized] private float endsAt = -1;
+
+        public static Action<AudioSource, AudioClip> onPlay;
+
+        public bool isPlaying { get { return endsAt >= 0 && (loop || Time.time < endsAt); } }
+
+        public void Play()
+        {
+            if (clip == null) return;
+            endsAt = Time.time + clip.length;
+            onPlay?.Invoke(this, clip);
+        }
+
+        public void PlayOneShot(AudioClip oneShot)
+        {
+            if (oneShot != null) onPlay?.Invoke(this, oneShot);
+        }
+
+        public void Stop() { endsAt = -1; }
+        public void Pause() { endsAt = -1; }
+    }
+}

@@ -1,0 +1,25 @@
+// Runs the host's commands on a scene, as a player types them, and returns what it printed. The
+// stand-in's state is global, so the tests run one at a time, each on a fresh start.
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestHost
+{
+    static TestHost()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "gamehall-tests-" + Environment.ProcessId + ".json"));
+    }
+
+    /// <summary>Starts the scene with these options and runs the commands, one a line.</summary>
+    public static string Run(string scene, string commands, string options = "")
+    {
+        UnityEngine.PlayerPrefs.Reload();
+        StringWriter output = new StringWriter();
+        HostSession session = HostSession.Start(scene, HostOptions.Parse(options.Split(' ')), output);
+        foreach (string line in commands.Split('\n')) session.Run(line);
+        return output.ToString();
+    }
+}
