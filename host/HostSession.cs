@@ -57,7 +57,7 @@ public class HostSession
 
     public void PrintCallback(string label, object[] args)
     {
-        Print("[callback] " + label + "(" + string.Join(", ", args.Select(Format)) + ")");
+        Print("[callback] " + label + "(" + string.Join(", ", args.Select(a => Format(a))) + ")");
     }
 
     public void Run(string line)
@@ -218,6 +218,7 @@ public class HostSession
         Type type;
         Evaluate(expr, out result, out type);
         if (type != typeof(void)) Print("= " + Format(result));
+        else if (made != null) Print("= " + Format(made));
     }
 
     private void Set(string rest)
@@ -239,14 +240,26 @@ public class HostSession
         Print(member + " = " + Format(p.GetValue(owner)));
     }
 
-    /// <summary>Evaluates "Type", "Type.Instance()", "PATH:Component" and then .member or .Method(args) steps.</summary>
+    private object made;
+
+    /// <summary>Evaluates "{json}:Type", "Type", "Type.Instance()", "PATH:Component" and then .member or .Method(args) steps.</summary>
     private void Evaluate(string expr, out object value, out Type type)
     {
+        made = null;
         List<string> steps = SplitTopLevel(expr, '.', int.MaxValue);
         value = null;
         type = null;
         int used = 0;
-        if (steps[0].Contains(":"))
+        if (steps[0].StartsWith("{"))
+        {
+            // "{json}:Type": an object of that type made from the JSON, for data the caller would hand in.
+            int colon = steps[0].LastIndexOf("}:") + 1;
+            type = FindType(steps[0].Substring(colon + 1));
+            value = FromJson(steps[0].Substring(0, colon), type);
+            made = value;
+            used = 1;
+        }
+        else if (steps[0].Contains(":"))
         {
             // The component's type may be namespaced ("Card:Stones.Card"): the longest name that is a type.
             for (int i = steps.Count; i >= 1 && type == null; i--)
@@ -397,8 +410,10 @@ public class HostSession
         return m.MakeGenericMethod(type).Invoke(null, new object[] { json });
     }
 
-    /// <summary>How a value prints: objects by name, data as JSON.</summary>
-    public static string Format(object v)
+    /// <summary>How a value prints: objects by name, data by its public fields.</summary>
+    public static string Format(object v) { return Format(v, 0); }
+
+    private static string Format(object v, int depth)
     {
         if (v == null) return "null";
         if (v is string) return "\"" + v + "\"";
@@ -406,8 +421,10 @@ public class HostSession
         if (v is float || v is double) return ((IFormattable)v).ToString("0.###", CultureInfo.InvariantCulture);
         if (v.GetType().IsPrimitive || v.GetType().IsEnum || v is Vector3 || v is Vector2) return v.ToString();
         if (v is UnityEngine.Object) return ((UnityEngine.Object)v).name;
-        if (v is IEnumerable) return "[" + string.Join(", ", ((IEnumerable)v).Cast<object>().Select(Format)) + "]";
-        try { return JsonMapper.ToJson(v); }
-        catch (Exception) { return v.ToString(); }
+        if (v is IDictionary) return "{" + string.Join(", ", ((IDictionary)v).Keys.Cast<object>().Select(k => Format(k, depth + 1) + ": " + Format(((IDictionary)v)[k], depth + 1))) + "}";
+        if (v is IEnumerable) return "[" + string.Join(", ", ((IEnumerable)v).Cast<object>().Select(x => Format(x, depth + 1))) + "]";
+        if (v is Delegate || depth > 3) return v.GetType().Name;
+        return "{" + string.Join(", ", v.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
+            .Select(f => f.Name + ": " + Format(f.GetValue(v), depth + 1))) + "}";
     }
 }
