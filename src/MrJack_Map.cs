@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 棋盘
+/// </summary>
+public class MrJack_Map : MonoBehaviour
+{
+    public Button _endRoundBtn;
+
+    /// <summary>
+    /// 棋子已移动且技能已使用后，结束回合按钮可点
+    /// </summary>
+    public void EndRoundBtnEnable()
+    {
+        _endRoundBtn.interactable = true;
+    }
+}
