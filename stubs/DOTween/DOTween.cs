@@ -9,6 +9,8 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
+    public enum LoopType { Restart, Yoyo }
+
     public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack }
 
     public abstract class Tween
@@ -21,6 +23,8 @@ namespace DG.Tweening
         internal bool killed;
         internal bool inSequence;
         internal Ease ease = Ease.OutQuad;
+        internal int loops = 1;
+        internal LoopType loopType;
         internal TweenCallback onComplete;
         internal object target;
 
@@ -32,16 +36,21 @@ namespace DG.Tweening
             float t = time - delay;
             if (t < 0) return;
             if (!started) { started = true; Begin(); }
-            float p = duration <= 0 ? 1 : Mathf.Clamp01(t / duration);
+            // Loops (-1: endless) replay the span; a Yoyo loop runs every second one backwards.
+            int loop = duration <= 0 ? 0 : (int)Math.Min(t / duration, int.MaxValue);
+            bool end = duration <= 0 || loops >= 0 && loop >= loops;
+            if (end) loop = Math.Max(loops, 1) - 1;
+            float p = end ? 1 : t / duration - loop;
+            if (loopType == LoopType.Yoyo && loop % 2 == 1) p = 1 - p;
             Apply(p, Eval(ease, p));
-            if (p >= 1)
+            if (end)
             {
                 completed = true;
                 onComplete?.Invoke();
             }
         }
 
-        internal float FullDuration { get { return delay + duration; } }
+        internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : delay + duration * loops; } }
         internal virtual void Begin() { }
         internal abstract void Apply(float linear, float eased);
 
@@ -180,6 +189,7 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
     }
 
