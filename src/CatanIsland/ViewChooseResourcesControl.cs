@@ -301,8 +301,8 @@ namespace CatanIsland{
 				text = btn_copy.transform.GetChild (1).GetComponent<Text> ();
 				int num_copy = int.Parse (text.text);
 				// Chosen counts are added back to the available buttons before being cleared, so
-				// discard totals come back unchanged.
-				ChangeBtnNum (btn, num + num_copy);
+				// discard totals come back unchanged; monopoly and harvest never took from them.
+				ChangeBtnNum (btn, chooseType == 1 ? num + num_copy : num);
 				ChangeBtnNum (btn_copy, 0);
 				if (btn_copy.activeSelf) {
 					Vector3 endPosition = btn_copy.transform.position;
