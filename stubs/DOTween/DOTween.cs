@@ -119,7 +119,7 @@ namespace DG.Tweening
 
         internal override void Apply(float linear, float eased)
         {
-            float now = linear * duration;
+            float now = eased * duration;
             foreach (KeyValuePair<float, Tween> s in steps)
             {
                 if (now >= s.Key) s.Value.Goto(now - s.Key);

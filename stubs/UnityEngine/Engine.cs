@@ -118,6 +118,11 @@ namespace UnityEngine
         public static int height = 1080;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation = ScreenOrientation.Portrait;
+
+        static Screen()
+        {
+            PlayerLoop.onReset += () => { sleepTimeout = SleepTimeout.SystemSetting; orientation = ScreenOrientation.Portrait; };
+        }
     }
 
     public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer, WindowsEditor, OSXEditor }
@@ -126,6 +131,9 @@ namespace UnityEngine
     {
         public static string version = "1.0.0";
         public static bool runInBackground;
+
+        static Application() { PlayerLoop.onReset += () => runInBackground = false; }
+
         public static int targetFrameRate = -1;
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
