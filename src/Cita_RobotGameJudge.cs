@@ -820,7 +820,7 @@ public class Cita_RobotGameJudge: MonoBehaviour
         forPickCardList = GetRandomCardsFromTable(2);
 
         // Owning building 30 puts both offered cards straight into the hand. The later completion
-        // step still adds the chosen card and discards the other one.
+        // step then adds and discards nothing.
         if (GetPlayerDataByUserid(userid).buildCards.Contains(30))
 
         {
@@ -856,6 +856,18 @@ public class Cita_RobotGameJudge: MonoBehaviour
     {
 
         Debug.Log("#### 玩家(" + userid + ")拿卡牌(" + cardid + ")完成 ####");
+
+        // With building 30 both offered cards went to the hand at the ask, so nothing is added or
+        // discarded here.
+        if (GetPlayerDataByUserid(userid).buildCards.Contains(30))
+
+        {
+
+            Cita_SendMessageToRobotPlayer.Instance().SendPlayerActionPickCardComplete(userid, cardid);
+
+            return;
+
+        }
 
         GetPlayerDataByUserid(userid).cards.Add(cardid);
 

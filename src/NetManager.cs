@@ -9,6 +9,7 @@ public class NetManager : MonoBehaviour
 
     public UserData userData;                   // 玩家数据
     public SystemConfigData systemConfigData;   // 系统配置数据
+    public NetSendMsg netSendMsg = new NetSendMsg(); // 发往游戏服务器的消息
 
     public static NetManager Instance()
     {
@@ -28,5 +29,16 @@ public class NetManager : MonoBehaviour
         userData.audioSwitcher = PlayerPrefs.GetInt("audioSwitcher", 1) == 1;
         userData.musicSwitcher = PlayerPrefs.GetInt("musicSwitcher", 1) == 1;
         systemConfigData = new SystemConfigData();
+    }
+
+    /// <summary>
+    /// 离开当前房间: 不再在房间和游戏中
+    /// </summary>
+    public void RequestLeaveRoom()
+    {
+        Debug.Log("leave room " + userData.curRoomData.roomid);
+        userData.curRoomData.roomid = -1;
+        userData.roomMemberDataList.Clear();
+        userData.bIsPlaying = false;
     }
 }

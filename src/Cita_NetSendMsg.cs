@@ -1,0 +1,55 @@
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// 富饶之地联网模式发往游戏服务器的玩家动作. 连接游戏服务器之前, 只记下要发送的消息.
+/// </summary>
+public class Cita_NetSendMsg
+{
+    private void Send(string action, string json)
+    {
+        Debug.Log("[cita] send " + action + " " + json);
+    }
+
+    // 1.3.3 玩家选择英雄身份
+    public void SendSelectHeroRoleComplete(int heroid)
+    {
+        Send("SelectHeroRoleComplete", "{\"heroid\":" + heroid + "}");
+    }
+
+    // 1.3.5 玩家发动英雄能力结束
+    public void SendPlayerActionComplete(int heroid)
+    {
+        Send("PlayerActionComplete", "{\"heroid\":" + heroid + "}");
+    }
+
+    // 1.3.6 玩家拿2枚金币
+    public void SendPlayerActionPickCoin()
+    {
+        Send("PlayerActionPickCoin", "{}");
+    }
+
+    // 1.3.7 玩家拿1张卡牌(抽卡)
+    public void SendPlayerActionPickCardAskfor()
+    {
+        Send("PlayerActionPickCardAskfor", "{}");
+    }
+
+    // 1.3.8 抽卡完成
+    public void SendPlayerActionPickCardComplete(int cardid)
+    {
+        Send("PlayerActionPickCardComplete", "{\"cardid\":" + cardid + "}");
+    }
+
+    // 1.3.9 玩家建造卡牌
+    public void SendPlayerActionBuildCard(int cardid)
+    {
+        Send("PlayerActionBuildCard", "{\"cardid\":" + cardid + "}");
+    }
+
+    // 1.3.10 玩家发动技能
+    public void SendPlayerActionUseSkill(Cita_SkillData skillData)
+    {
+        Send("PlayerActionUseSkill", JsonMapper.ToJson(skillData));
+    }
+}
