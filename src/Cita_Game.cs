@@ -215,7 +215,7 @@ public class Cita_Game : MonoBehaviour
     }
 
     /*
-     * 1.9.4 玩家选择英雄完成; 最后一个选择完成时, 没被选的英雄都暗置
+     * 1.9.4 玩家选择英雄完成; 自己选完后不能再选, 收起选择面板; 最后一个选择完成时, 没被选的英雄都暗置
      */
     public void OnRecvSelectHeroRoleComplete(int userid, int heroid, bool isLast)
     {
@@ -224,6 +224,10 @@ public class Cita_Game : MonoBehaviour
         GetPlayerDataByUserid(userid).ResetHeroInfo(heroid, false);
         panelSelectedHero.GetSelectedHeroPosition(userid, heroid);
         UpdatePanelPlayer(userid);
+        if (userid == GetMasterUserid())
+        {
+            panelSelectedHero.Dismiss();
+        }
 
         if (isLast)
         {

@@ -72,6 +72,7 @@ public class CitaScene : SceneDef
         SetField(game.panelTop, "textTime", Build.Text(top, "TextTime", "0"));
         Build.Button(top, "BtnQuit", game.panelTop, "OnClickedQuit");
 
+        session.commands["hand"] = rest => HandCommand(session, rest);
         GameObject hand = Build.Obj("HandCards", canvas);
         hand.AddComponent<HorizontalLayoutGroup>();
         Cita_UpdateSelfHandCard handCard = hand.AddComponent<Cita_UpdateSelfHandCard>();
@@ -182,6 +183,34 @@ public class CitaScene : SceneDef
             Build.Text(step, "Text", StepHints[i]);
             // 这一步没有要点的面板按钮: 点击蒙层结束
             if (i == 12) Build.Button(step, "BtnNext", guide, "OnStepFinish");
+        }
+    }
+
+    /// <summary>
+    /// "hand" lists the hand's cards (sprite, raise, scale); "hand N click|down|up" sends that
+    /// pointer event to the N-th card, whose copies all share one name.
+    /// </summary>
+    private static void HandCommand(HostSession session, string rest)
+    {
+        Transform hand = session.Find("HandCards").transform;
+        string[] args = rest.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+        if (args.Length == 0)
+        {
+            for (int i = 0; i < hand.childCount; i++)
+            {
+                RectTransform card = (RectTransform)hand.GetChild(i);
+                session.Print(string.Format(System.Globalization.CultureInfo.InvariantCulture, "card {0}: {1} y={2} scale={3}",
+                    i, card.Find("Image").GetComponent<Image>().sprite.name, card.anchoredPosition.y, card.localScale.x));
+            }
+            return;
+        }
+        Cita_HandCard handCard = hand.GetChild(int.Parse(args[0])).GetComponent<Cita_HandCard>();
+        UnityEngine.EventSystems.PointerEventData e = new UnityEngine.EventSystems.PointerEventData(null) { pointerPress = handCard.gameObject };
+        switch (args[1])
+        {
+            case "down": handCard.OnPointerDown(e); break;
+            case "up": handCard.OnPointerUp(e); break;
+            default: handCard.OnPointerClick(e); break;
         }
     }
 
