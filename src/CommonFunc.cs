@@ -22,6 +22,35 @@ public static class CommonFunc
     }
 
     /// <summary>
+    /// 渠道: 推广链接带来的渠道(MobLink), 没有时为官方渠道
+    /// </summary>
+    public static string GetChannel()
+    {
+        return PlayerPrefs.GetString("mobchannel", "official");
+    }
+
+    /// <summary>
+    /// 版本号字符串转为数字, 每段两位: "1.2.3" 为 10203
+    /// </summary>
+    public static int GetVersionNumWithString(string version)
+    {
+        int num = 0;
+        foreach (string part in version.Split('.'))
+        {
+            num = num * 100 + int.Parse(part);
+        }
+        return num;
+    }
+
+    /// <summary>
+    /// 是否正在玩游戏
+    /// </summary>
+    public static bool IsPlayingGame()
+    {
+        return NetManager.Instance().userData.bIsPlaying;
+    }
+
+    /// <summary>
     /// 是否可以播放音效
     /// </summary>
     public static bool EnablePlayAudio()

@@ -1,3 +1,7 @@
+using System;
+using System.Net.Sockets;
+using System.Text;
+using LitJson;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +13,7 @@ public class NetManager : MonoBehaviour
 
     public UserData userData;                   // 玩家数据
     public SystemConfigData systemConfigData;   // 系统配置数据
+    private TcpClient gameServer;               // 游戏服务器连接
 
     public static NetManager Instance()
     {
@@ -28,5 +33,38 @@ public class NetManager : MonoBehaviour
         userData.audioSwitcher = PlayerPrefs.GetInt("audioSwitcher", 1) == 1;
         userData.musicSwitcher = PlayerPrefs.GetInt("musicSwitcher", 1) == 1;
         systemConfigData = new SystemConfigData();
+    }
+
+    /// <summary>
+    /// 以普通模式加入房间: 通过游戏服务器
+    /// </summary>
+    public void JumpIntoRoomForNormalMode(int gameid, int roomid, string password)
+    {
+        JsonData msg = new JsonData();
+        msg["cmd"] = "joinroom";
+        msg["userid"] = userData.userid;
+        msg["gameid"] = gameid;
+        msg["roomid"] = roomid;
+        msg["password"] = password ?? string.Empty;
+        SendToGameServer(msg);
+    }
+
+    /// <summary>
+    /// 发一条消息(一行JSON)给游戏服务器, 地址来自设置GAMEHALL_GAME_SERVER(主机:端口), 默认本机
+    /// </summary>
+    public void SendToGameServer(JsonData msg)
+    {
+        if (gameServer == null || !gameServer.Connected)
+        {
+            string address = Environment.GetEnvironmentVariable("GAMEHALL_GAME_SERVER");
+            if (string.IsNullOrEmpty(address))
+            {
+                address = "127.0.0.1:8091";
+            }
+            int colon = address.LastIndexOf(':');
+            gameServer = new TcpClient(address.Substring(0, colon), int.Parse(address.Substring(colon + 1)));
+        }
+        byte[] line = Encoding.UTF8.GetBytes(msg.ToJson() + "\n");
+        gameServer.GetStream().Write(line, 0, line.Length);
     }
 }

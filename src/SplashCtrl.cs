@@ -294,7 +294,7 @@ public class SplashCtrl : MonoBehaviour
 
                 // Unbinds the previous push account before binding the current user, so one device
                 // is not left bound to two accounts.
-                if (PlayerPrefs.GetString("XLMiPushAccount") != "defaultValue")
+                if (PlayerPrefs.GetString("XLMiPushAccount", "defaultValue") != "defaultValue")
                 {
                     XLMiPush.unsetAccount(PlayerPrefs.GetString("XLMiPushAccount"));
                 }

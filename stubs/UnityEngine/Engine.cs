@@ -182,6 +182,11 @@ namespace UnityEngine
     {
         public Sprite() { }
         public Sprite(string name) { this.name = name; }
+
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
     }
 
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }

@@ -27,7 +27,19 @@ namespace UnityEngine.SceneManagement
 
         static SceneManager()
         {
-            PlayerLoop.onReset += () => { roots.Clear(); kept.Clear(); activeName = ""; pending = null; };
+            PlayerLoop.onReset += () =>
+            {
+                // The old objects are gone, so the scripts' "== null" checks see no leftover singleton.
+                foreach (GameObject root in AllRoots()) Forget(root);
+                roots.Clear(); kept.Clear(); activeName = ""; pending = null;
+            };
+        }
+
+        private static void Forget(GameObject go)
+        {
+            foreach (Transform child in go.transform) Forget(child.gameObject);
+            foreach (Component c in go.RawComponents()) c.destroyed = true;
+            go.destroyed = true;
         }
 
         /// <summary>Registers what builds a scene's objects (the part a scene file plays in Unity).</summary>
