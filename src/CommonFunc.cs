@@ -22,6 +22,36 @@ public static class CommonFunc
     }
 
     /// <summary>
+    /// 打开充值对话框
+    /// </summary>
+    public static void ShowChargeDlg()
+    {
+        GameObject prefab = Resources.Load("Prefabs/UI/ChargeDlg") as GameObject;
+        GameObject dlg = GameObject.Instantiate(prefab);
+        dlg.name = "ChargeDlg";
+    }
+
+    /// <summary>
+    /// 大厅中看激励广告领金币, 每天的次数有上限
+    /// </summary>
+    public static void PlayAdsInHall()
+    {
+        UserData userData = NetManager.Instance().userData;
+        if (userData.adGoldcount >= userData.adGoldcountlimit)
+        {
+            ShowMessage("今天的广告次数已用完", 0, null);
+            return;
+        }
+        RewardedAd.Show(delegate (bool finished)
+        {
+            if (finished)
+            {
+                userData.adGoldcount++;
+            }
+        });
+    }
+
+    /// <summary>
     /// 渠道: 推广链接带来的渠道(MobLink), 没有时为官方渠道
     /// </summary>
     public static string GetChannel()

@@ -12,7 +12,6 @@ public class ReceiveInviteDlg : MonoBehaviour
     private string password;
     private int gameid;
     private int roomid;
-    private int inviteid;
 
     public static ReceiveInviteDlg CreatHallReceiveInviteDlg(GameObject prefab, string alert, string password, int gameid, int roomid, int inviteid)
     {
@@ -24,7 +23,6 @@ public class ReceiveInviteDlg : MonoBehaviour
         dlg.password = password;
         dlg.gameid = gameid;
         dlg.roomid = roomid;
-        dlg.inviteid = inviteid;
         return dlg;
     }
 

@@ -31,6 +31,7 @@ public class TitleItemInPK : MonoBehaviour
     public void OnClick_Choose()
     {
         Transform content = dlg.transform.Find("ImageBG/Loop Vertical Scroll Rect/Content");
+        bool wasOn = checkOn;
         // All rows are reset first, so at most one row is shown as selected.
         for (int i = 0; i < content.childCount; i++)
         {
@@ -39,7 +40,7 @@ public class TitleItemInPK : MonoBehaviour
             itemScript.imgBtn.sprite = dlg.btnOff;
             itemScript.checkOn = false;
         }
-        if (!checkOn)
+        if (!wasOn)
         {
             checkOn = true;
             dlg.id = id;

@@ -3,6 +3,7 @@ using System.Collections;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// 网页服务: 发送WebSendMessage的请求, 在主线程(帧中)处理回复, 回复读入HallData后更新玩家数据和界面
@@ -102,6 +103,103 @@ public class WebManager : MonoBehaviour
                 }
             }
         }
+    }
+
+    //广告观看次数返回
+    public void OnAdGetCount(HallData hallData)
+    {
+        if (!Succeeded(hallData))
+        {
+            return;
+        }
+        UserData userData = NetManager.Instance().userData;
+        userData.adStonecount = (int)hallData.data["adStonecount"];
+        userData.adStonecountlimit = (int)hallData.data["adStonecountlimit"];
+        userData.adGoldcount = (int)hallData.data["adGoldcount"];
+        userData.adGoldcountlimit = (int)hallData.data["adGoldcountlimit"];
+        userData.adStandingscount = (int)hallData.data["adStandingscount"];
+        userData.adStandingscountlimit = (int)hallData.data["adStandingscountlimit"];
+    }
+
+    //钻石兑换金币返回: 大厅和登录界面各有自己的成功处理
+    public void OnStoneToGoldExchange(HallData hallData)
+    {
+        if (!Succeeded(hallData))
+        {
+            return;
+        }
+        UserData userData = NetManager.Instance().userData;
+        userData.gold = (int)hallData.data["gold"];
+        userData.diamond = (int)hallData.data["diamond"];
+        StoneExchangeGoldDlg dlg = FindObjectOfType<StoneExchangeGoldDlg>();
+        if (dlg == null)
+        {
+            return;
+        }
+        if (SceneManager.GetActiveScene().name == "Hall")
+        {
+            dlg.HallStoneToGoldExchangeSuccess(userData);
+        }
+        else
+        {
+            dlg.LoginStoneToGoldExchangeSuccess(userData);
+        }
+    }
+
+    //VIP列表返回
+    public void OnGetVIPInfo(HallData hallData)
+    {
+        if (!Succeeded(hallData))
+        {
+            return;
+        }
+        UserData userData = NetManager.Instance().userData;
+        foreach (JsonData item in hallData.data)
+        {
+            userData.UpdateVipInfoData(JsonMapper.ToObject<VIPInfoData>(item.ToJson()));
+        }
+        SupportDlg dlg = FindObjectOfType<SupportDlg>();
+        if (dlg != null)
+        {
+            dlg.UpdateVIPList(userData.vipInfoDataList);
+        }
+    }
+
+    //VIP支付订单返回: 用订单开始支付
+    public void OnCreateVipPayOrder(HallData hallData)
+    {
+        SupportDlg dlg = FindObjectOfType<SupportDlg>();
+        if (Succeeded(hallData) && dlg != null)
+        {
+            dlg.CreateVIPPayOrderServiceSuccess((string)hallData.data);
+        }
+    }
+
+    //玩家信息返回
+    public void OnQueryUserInfo(HallData hallData)
+    {
+        if (Succeeded(hallData))
+        {
+            ReadUserData(hallData.data);
+        }
+    }
+
+    /// <summary>
+    /// 请求成功返回true; 否则显示服务端拒绝的说明, 或网络不通的提示
+    /// </summary>
+    private static bool Succeeded(HallData hallData)
+    {
+        if (hallData == null)
+        {
+            CommonFunc.ShowMessage("网络连接失败，请稍后重试", 0, null);
+            return false;
+        }
+        if (hallData.result != 0)
+        {
+            CommonFunc.ShowMessage(hallData.message, 0, null);
+            return false;
+        }
+        return true;
     }
 
     /// <summary>

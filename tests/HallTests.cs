@@ -167,4 +167,93 @@ public class HallTests : IDisposable
         string output = Run("splash", "call UnityEngine.PlayerPrefs.DeleteAll()\nwait 0.1\nlink Promo mobchannel=huawei\nlink Promo mobchannel=xiaomi\ncall CommonFunc.GetChannel()");
         Assert.EndsWith("= \"huawei\"", output.Trim());
     }
+
+    // ---------------------------------------------------------------- exchange
+
+    private const string Dlg = "StoneExchangeGoldDlg/ImageBG/";
+
+    [Fact]
+    public void ExchangeInTheHallChangesGoldAndDiamondsAndCloses()
+    {
+        string output = Run("hall", "set NetManager.Instance().userData.userid 10001\nwait 0.1\ncall NetManager.Instance().userData.adGoldcountlimit\n"
+            + "type " + Dlg + "InputField 20\nshow " + Dlg + "TextNum\nclick " + Dlg + "ButtonGo\nwait 0.1\nshow");
+        Assert.Contains("= 5", output);
+        Assert.Contains("TextNum text=\"可兑换的金币数：200\"", output);
+        Assert.Contains("TextGold text=\"700\"\n    TextDiamond text=\"100\"\nMessageDlg <MessageDlg>\n  Text text=\"金币兑换成功\"", output);
+        Assert.DoesNotContain("StoneExchangeGoldDlg <", output.Substring(output.LastIndexOf("> show")));
+    }
+
+    [Fact]
+    public void ExchangeRefusesBadAmountsAndMoreDiamondsThanHeld()
+    {
+        string output = Run("hall", "set NetManager.Instance().userData.userid 10002\nwait 0.1\nclick " + Dlg + "ButtonGo\n"
+            + "type " + Dlg + "InputField 0\nshow " + Dlg + "TextNum\nclick " + Dlg + "ButtonGo\ntype " + Dlg + "InputField 100001\nclick " + Dlg + "ButtonGo\n"
+            + "type " + Dlg + "InputField 6\nclick " + Dlg + "ButtonGo\nwait 0.1\nshow");
+        Assert.Contains("TextNum text=\"可兑换的金币数：0\"", output);
+        Assert.Contains("Text text=\"请输入需要兑换的钻石数量\"", output);
+        Assert.Equal(2, Count(output, "Text text=\"请输入正确的钻石数量\""));
+        Assert.Contains("Text text=\"钻石不足，请先充值\"", output);
+        Assert.Contains("TextDiamond text=\"0\"", output);
+    }
+
+    [Fact]
+    public void ExchangeInLoginRefreshesThePersonalAndPKPanels()
+    {
+        string output = Run("splash", Account + "wait 3.5\ncall Canvas/UIRoot/PopWindow/StoneExchangeGoldDlg:StoneExchangeGoldDlg.gameObject.SetActive(true)\n"
+            + "wait 0.1\ntype " + Dlg + "InputField 10\nclick " + Dlg + "ButtonGo\nwait 0.1\nshow Canvas/UIRoot/MainPanel/UpPanel/PK\nshow Canvas/UIRoot/MainPanel/UpPanel/Personal");
+        Assert.Equal(2, Count(output, "TextGold text=\"600\"\n  TextDiamond text=\"110\""));
+    }
+
+    [Fact]
+    public void RechargeOpensTheChargeDialogAndTheAdPlaysWithinTheDaysCount()
+    {
+        string output = Run("hall", "set NetManager.Instance().userData.userid 10001\nwait 0.1\nclick " + Dlg + "ButtonAd\nwait 5\n"
+            + "call NetManager.Instance().userData.adGoldcount\ncall CommonFunc.PlayAdsInHall()\nshow MessageDlg\nclick MessageDlg\ncall CommonFunc.ShowChargeDlg()\nshow ChargeDlg");
+        Assert.Equal(1, Count(output, "[ad] rewarded video finished"));
+        Assert.Contains("= 5", output);
+        Assert.Contains("Text text=\"今天的广告次数已用完\"", output);
+        Assert.Contains("> show ChargeDlg\nChargeDlg", output);
+    }
+
+    // ---------------------------------------------------------------- vip
+
+    private const string Tip = "click SupportDlg/ImageTipPrefab(Clone)/ImageTip/";
+
+    [Fact]
+    public void VipListShowsAndEachPaymentIsAnsweredUnpaid()
+    {
+        string output = Run("splash", Account + "wait 3.5\nshow Item2\nclick Item2/ImageBg\n" + Tip + "ButtonZhifubao\nwait 0.1\n"
+            + "click Item3/ImageBg\n" + Tip + "ButtonWechat\nwait 0.1\nshow\nclick Canvas/UIRoot/MainPanel/UpPanel/SupportDlg/ButtonReturn\nshow Canvas/UIRoot/MainPanel/UpPanel");
+        Assert.Contains("Item2\n  ImageBg [button]\n  ImageIcon sprite=vip_season\n  Textvipdays text=\"季卡会员 90天\"\n  Button [button]\n    Text text=\"¥4800元\"", output);
+        Assert.Contains("[pay] alipay order orderid=VIP000001&userid=10001&item=2&subject=季卡会员 90天&total_fee=4800&pay=alipay", output);
+        Assert.Contains("[pay] wxpay order orderid=VIP000002&userid=10001&item=3", output);
+        Assert.Equal(2, Count(output, "Text text=\"用户取消支付\""));
+        Assert.DoesNotContain("ImageTipPrefab(Clone)", output.Substring(output.IndexOf("> show\n")));
+        Assert.Contains("  PK <PKGameDlg>", output);
+        Assert.Contains("  SupportDlg (inactive)", output);
+    }
+
+    [Fact]
+    public void VipPaidPaymentQueriesThePlayer()
+    {
+        string output = Run("splash", Account + "set XLPay.Pay.answer Success\nwait 3.5\nclick Item1/ImageBg\n" + Tip + "ButtonWechat\nwait 0.1\nshow MessageDlg");
+        Assert.Contains("Text text=\"支付成功\"", output);
+        Assert.Contains("[web] queryuserinfo userid=10001", serverLog.ToString());
+    }
+
+    // ---------------------------------------------------------------- title
+
+    private const string Rows = "Loop Vertical Scroll Rect/Content/";
+
+    [Fact]
+    public void TitleRowsChooseClearAndFollowTheirItemWhenReused()
+    {
+        string output = Run("splash", Account + "wait 3.5\ncall Canvas/UIRoot/PopWindow/SetTitleDlg:SetTitleDlg.gameObject.SetActive(true)\n"
+            + "click " + Rows + "TitleItem2\ncall SetTitleDlg:SetTitleDlg.id\nclick " + Rows + "TitleItem2\ncall SetTitleDlg:SetTitleDlg.id\n"
+            + "click " + Rows + "TitleItem3\ncall SetTitleDlg:SetTitleDlg.id\ncall Loop Vertical Scroll Rect:LoopVerticalScrollRect.RefillCells(1)\nshow " + Rows);
+        Assert.Contains("= 3\n> click " + Rows + "TitleItem2\n> call SetTitleDlg:SetTitleDlg.id\n= -1\n", output);
+        Assert.Contains("= 5", output);
+        Assert.Contains("TitleItem1 <TitleItemInPK> [button]\n    TextName text=\"大侦探\"\n    ImageCheck sprite=btn_off\n"
+            + "  TitleItem2 <TitleItemInPK> [button]\n    TextName text=\"推理新星\"\n    ImageCheck sprite=btn_on", output);
+    }
 }

@@ -39,6 +39,7 @@ public class SplashScene : SceneDef
         Build.Button(invite, "ButtonAccept", dlg, "OnClick_Accept");
         Build.Button(invite, "ButtonRefuse", dlg, "OnClick_Refuse");
         Resources.Register("Prefabs/UI/ReceiveInviteDlg", invite);
+        Resources.Register("Prefabs/UI/ChargeDlg", Prefab("ChargeDlg"));
 
         session.commands["push"] = rest =>
         {

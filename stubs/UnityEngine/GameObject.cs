@@ -178,6 +178,7 @@ namespace UnityEngine
         }
 
         public void SendMessage(string methodName) { foreach (Component c in components.ToArray()) PlayerLoop.CallMessage(c, methodName); }
+        public void SendMessage(string methodName, object value) { foreach (Component c in components.ToArray()) PlayerLoop.CallMessage(c, methodName, value); }
     }
 
     public class Component : Object
