@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class XLMiPush
 {
-    public enum XLMiPushCMD { REGISTER, SET_ALIAS, UNSET_ALIAS, SET_ACCOUNT, UNSET_ACCOUNT, NotificationClicked, PassThroughMessage }
+    public enum XLMiPushCMD { REGISTER, SET_ALIAS, SET_ACCOUNT, UNSET_ACCOUNT, NotificationClicked, PassThroughMessage }
 
     public enum XLMiPushResult { SUCCESS = 0, FAIL = 1 }
 

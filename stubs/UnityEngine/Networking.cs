@@ -24,8 +24,6 @@ namespace UnityEngine
         internal Task task;
         private bool waited;
 
-        public bool isDone { get { return task.IsCompleted; } }
-
         // The player loop resumes the coroutine when this ends: not in the frame of the send.
         public bool MoveNext()
         {
@@ -56,16 +54,13 @@ namespace UnityEngine.Networking
 
         private readonly HttpRequestMessage message;
 
-        public string url { get; private set; }
         public DownloadHandler downloadHandler { get; private set; }
         public long responseCode { get; private set; }
-        public string error { get; private set; }
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get { return responseCode >= 400; } }
 
         private UnityWebRequest(HttpMethod method, string uri)
         {
-            url = uri;
             message = new HttpRequestMessage(method, uri);
             downloadHandler = new DownloadHandler();
         }
@@ -92,13 +87,11 @@ namespace UnityEngine.Networking
                 {
                     responseCode = (long)response.StatusCode;
                     downloadHandler.data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    if (isHttpError) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 isNetworkError = true;
-                error = e.Message;
             }
         }
 
