@@ -11,30 +11,27 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack }
+    public enum Ease { Linear, OutQuad, OutCubic }
 
     public abstract class Tween
     {
         internal float duration;
-        internal float delay;
         internal float elapsed;
         internal bool started;
         internal bool completed;
         internal bool killed;
-        internal bool inSequence;
         internal Ease ease = Ease.OutQuad;
         internal int loops = 1;
         internal LoopType loopType;
         internal TweenCallback onComplete;
         internal object target;
 
-        /// <summary>Moves the tween to this time since its start (delay included).</summary>
+        /// <summary>Moves the tween to this time since its start.</summary>
         internal void Goto(float time)
         {
             if (killed || completed) return;
             elapsed = time;
-            float t = time - delay;
-            if (t < 0) return;
+            float t = time;
             if (!started) { started = true; Begin(); }
             // Loops (-1: endless) replay the span; a Yoyo loop runs every second one backwards.
             int loop = duration <= 0 ? 0 : (int)Math.Min(t / duration, int.MaxValue);
@@ -50,7 +47,7 @@ namespace DG.Tweening
             }
         }
 
-        internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : delay + duration * loops; } }
+        internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
         internal virtual void Begin() { }
         internal abstract void Apply(float linear, float eased);
 
@@ -59,12 +56,7 @@ namespace DG.Tweening
             switch (e)
             {
                 case Ease.Linear: return p;
-                case Ease.InQuad: return p * p;
-                case Ease.InOutQuad: return p < 0.5f ? 2 * p * p : 1 - 2 * (1 - p) * (1 - p);
-                case Ease.InCubic: return p * p * p;
                 case Ease.OutCubic: return 1 - (1 - p) * (1 - p) * (1 - p);
-                case Ease.InOutCubic: return p < 0.5f ? 4 * p * p * p : 1 - 4 * (1 - p) * (1 - p) * (1 - p);
-                case Ease.OutBack: { float s = 1.70158f, q = p - 1; return q * q * ((s + 1) * q + s) + 1; }
                 default: return 1 - (1 - p) * (1 - p);
             }
         }
@@ -101,7 +93,6 @@ namespace DG.Tweening
     public class Sequence : Tween
     {
         private readonly List<KeyValuePair<float, Tween>> steps = new List<KeyValuePair<float, Tween>>();
-        private readonly List<KeyValuePair<float, TweenCallback>> callbacks = new List<KeyValuePair<float, TweenCallback>>();
         private float lastStart;
 
         internal Sequence() { ease = Ease.Linear; }
@@ -109,7 +100,6 @@ namespace DG.Tweening
         private Sequence Place(float at, Tween t)
         {
             DOTween.Detach(t);
-            t.inSequence = true;
             steps.Add(new KeyValuePair<float, Tween>(at, t));
             duration = Math.Max(duration, at + t.FullDuration);
             return this;
@@ -118,13 +108,6 @@ namespace DG.Tweening
         public Sequence Append(Tween t) { lastStart = duration; return Place(duration, t); }
         public Sequence Join(Tween t) { return Place(lastStart, t); }
         public Sequence Insert(float atPosition, Tween t) { return Place(atPosition, t); }
-        public Sequence AppendInterval(float interval) { lastStart = duration; duration += interval; return this; }
-
-        public Sequence AppendCallback(TweenCallback callback)
-        {
-            callbacks.Add(new KeyValuePair<float, TweenCallback>(duration, callback));
-            return this;
-        }
 
         internal override void Apply(float linear, float eased)
         {
@@ -132,12 +115,6 @@ namespace DG.Tweening
             foreach (KeyValuePair<float, Tween> s in steps)
             {
                 if (now >= s.Key) s.Value.Goto(now - s.Key);
-            }
-            foreach (KeyValuePair<float, TweenCallback> c in callbacks.ToArray())
-            {
-                if (now < c.Key) continue;
-                callbacks.Remove(c);
-                c.Value();
             }
         }
     }
@@ -162,18 +139,6 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return Start(new Sequence()); }
 
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int n = 0;
-            foreach (Tween t in running.ToArray())
-            {
-                if (!Equals(t.target, targetOrId)) continue;
-                t.Kill(complete);
-                n++;
-            }
-            return n;
-        }
-
         private static void Update(float dt)
         {
             foreach (Tween t in running.ToArray())
@@ -188,9 +153,7 @@ namespace DG.Tweening
     {
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
-        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
     }
 
     public static class TweenExtensions
@@ -202,7 +165,6 @@ namespace DG.Tweening
             t.killed = true;
         }
 
-        public static bool IsPlaying(this Tween t) { return !t.killed && !t.completed; }
     }
 
     public static class ShortcutExtensions
@@ -212,19 +174,9 @@ namespace DG.Tweening
             return DOTween.Start(new Tweener(tr, () => tr.position, v => tr.position = v, end, duration));
         }
 
-        public static Tweener DOMoveX(this Transform tr, float end, float duration, bool snapping = false)
-        {
-            return DOTween.Start(new Tweener(tr, () => tr.position, v => tr.position = new Vector3(v.x, tr.position.y, tr.position.z), new Vector3(end, 0, 0), duration));
-        }
-
         public static Tweener DOMoveY(this Transform tr, float end, float duration, bool snapping = false)
         {
             return DOTween.Start(new Tweener(tr, () => tr.position, v => tr.position = new Vector3(tr.position.x, v.y, tr.position.z), new Vector3(0, end, 0), duration));
-        }
-
-        public static Tweener DOLocalMove(this Transform tr, Vector3 end, float duration, bool snapping = false)
-        {
-            return DOTween.Start(new Tweener(tr, () => tr.localPosition, v => tr.localPosition = v, end, duration));
         }
 
         public static Tweener DOScale(this Transform tr, Vector3 end, float duration)

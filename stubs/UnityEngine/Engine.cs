@@ -26,10 +26,6 @@ namespace UnityEngine
         public static Action<string> sink = s => Console.WriteLine(s);
 
         public static void Log(object message) { if (unityLogger.logEnabled) sink("[log] " + message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarning(object message) { if (unityLogger.logEnabled) sink("[warning] " + message); }
-        public static void LogError(object message) { if (unityLogger.logEnabled) sink("[error] " + message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { sink("[exception] " + e); }
     }
 
@@ -90,18 +86,12 @@ namespace UnityEngine
 
         private static void Set(string key, string value) { Values[key] = value; Save(); }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int i; return int.TryParse(GetString(key, null), out i) ? i : defaultValue; }
-        public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float defaultValue) { float f; return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue; }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
@@ -125,8 +115,6 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer, WindowsEditor, OSXEditor }
-
     public static class Application
     {
         public static string version = "1.0.0";
@@ -134,18 +122,11 @@ namespace UnityEngine
 
         static Application() { PlayerLoop.onReset += () => runInBackground = false; }
 
-        public static int targetFrameRate = -1;
-        public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static string persistentDataPath { get { return Path.GetDirectoryName(PlayerPrefs.FilePath); } }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier = "device-0001";
-        public static string deviceModel = "StandIn Phone";
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -169,10 +150,8 @@ namespace UnityEngine
         public static bool multiTouchEnabled;
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static int touchCount { get { return current.Length; } }
-        public static Touch GetTouch(int index) { return current[index]; }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-        public static bool GetMouseButton(int button) { return false; }
 
         /// <summary>The host's part: the touches, axes and released keys of the next frames.</summary>
         public static void Set(Touch[] touchList, Dictionary<string, float> axisValues, params KeyCode[] released)
@@ -196,19 +175,9 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     public class Canvas : Behaviour
     {
         public float scaleFactor = 1f;
-        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
-        public int sortingOrder;
-    }
-
-    public class Camera : Behaviour
-    {
-        public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
-        public float orthographicSize = 5;
     }
 
     /// <summary>A sound; the host makes silent ones named after what the code looks up.</summary>
@@ -232,8 +201,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
         public bool loop;
-        public float volume = 1f;
-        public bool playOnAwake;
         [NonSerialized] private float endsAt = -1;
 
         public static Action<AudioSource, AudioClip> onPlay;
@@ -247,12 +214,6 @@ namespace UnityEngine
             onPlay?.Invoke(this, clip);
         }
 
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            if (oneShot != null) onPlay?.Invoke(this, oneShot);
-        }
-
         public void Stop() { endsAt = -1; }
-        public void Pause() { endsAt = -1; }
     }
 }

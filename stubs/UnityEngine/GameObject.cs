@@ -177,7 +177,6 @@ namespace UnityEngine
             return null;
         }
 
-        public void SendMessage(string methodName) { foreach (Component c in components.ToArray()) PlayerLoop.CallMessage(c, methodName); }
         public void SendMessage(string methodName, object value) { foreach (Component c in components.ToArray()) PlayerLoop.CallMessage(c, methodName, value); }
     }
 

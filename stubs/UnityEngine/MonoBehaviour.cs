@@ -15,8 +15,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction { }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
@@ -48,20 +46,12 @@ namespace UnityEngine
             return PlayerLoop.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutine(this, routine, null); }
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutine(this, null, routine); }
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutine(this, null, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public static class Time
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
         public static float realtimeSinceStartup { get { return time; } }
-        public static float timeScale = 1f;
-        public static int frameCount { get; internal set; }
     }
 }

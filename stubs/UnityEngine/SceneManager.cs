@@ -11,11 +11,7 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
 
         public string name { get { return sceneName; } }
-        public bool IsValid() { return sceneName != null; }
-        public GameObject[] GetRootGameObjects() { return SceneManager.Roots().ToArray(); }
     }
-
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
@@ -47,9 +43,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() { return new Scene { sceneName = activeName }; }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName)
         {
             if (!loaders.ContainsKey(sceneName))
                 throw new ArgumentException("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
@@ -82,8 +76,6 @@ namespace UnityEngine.SceneManagement
             roots.Remove(go);
             if (!kept.Contains(go)) kept.Add(go);
         }
-
-        internal static List<GameObject> Roots() { return new List<GameObject>(roots); }
 
         /// <summary>The roots of the active scene, then those kept by DontDestroyOnLoad.</summary>
         public static List<GameObject> AllRoots()

@@ -7,15 +7,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         [NonSerialized] private Transform m_Parent;
         [NonSerialized] private readonly List<Transform> children = new List<Transform>();
         [SerializeField] private Vector3 m_LocalPosition = Vector3.zero;
         [SerializeField] private Vector3 m_LocalScale = Vector3.one;
-        [SerializeField] private Quaternion m_Rotation = Quaternion.identity;
 
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
@@ -36,8 +33,8 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Quaternion rotation { get { return m_Rotation; } set { m_Rotation = value; } }
-        public Quaternion localRotation { get { return m_Rotation; } set { m_Rotation = value; } }
+
+        public void Translate(Vector3 translation) { position = position + translation; }
 
         public Vector3 lossyScale
         {
@@ -55,14 +52,6 @@ namespace UnityEngine
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position = position + translation;
-        }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -107,8 +96,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string path) { return Find(path); }
-
         public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.children.IndexOf(this); }
 
         public void SetSiblingIndex(int index)
@@ -119,13 +106,6 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true;
-            return false;
-        }
 
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
     }
@@ -134,7 +114,6 @@ namespace UnityEngine
     {
         [SerializeField] private Vector2 m_SizeDelta = new Vector2(100, 100);
         [SerializeField] private Vector2 m_OffsetMin = Vector2.zero;
-        [SerializeField] private Vector2 m_OffsetMax = Vector2.zero;
 
         /// <summary>The position of the pivot from its anchor: here, the local x and y.</summary>
         public Vector2 anchoredPosition
@@ -145,7 +124,6 @@ namespace UnityEngine
 
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
         public Vector2 offsetMin { get { return m_OffsetMin; } set { m_OffsetMin = value; } }
-        public Vector2 offsetMax { get { return m_OffsetMax; } set { m_OffsetMax = value; } }
         public Rect rect { get { return new Rect(-m_SizeDelta.x / 2, -m_SizeDelta.y / 2, m_SizeDelta.x, m_SizeDelta.y); } }
     }
 }

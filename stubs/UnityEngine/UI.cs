@@ -29,8 +29,6 @@ namespace UnityEngine.Events
             m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
         }
 
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-
         protected void InvokePersistent(object dynamicArg)
         {
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
@@ -53,8 +51,6 @@ namespace UnityEngine.Events
         [NonSerialized] private List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
         {
@@ -69,8 +65,6 @@ namespace UnityEngine.Events
         [NonSerialized] private List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {
@@ -97,16 +91,12 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public int pointerId;
         public GameObject pointerPress;
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
-    public class EventSystem : Behaviour
-    {
-        public static EventSystem current { get { return Object.FindObjectOfType<EventSystem>(); } }
-    }
+    public class EventSystem : Behaviour { }
 
     public abstract class UIBehaviour : MonoBehaviour { }
 }
@@ -128,22 +118,12 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-
         public Sprite sprite;
-        public Type type = Type.Simple;
-        public float fillAmount = 1f;
-        public bool preserveAspect;
-
-        public void SetNativeSize() { }
     }
-
-    public class RawImage : MaskableGraphic { }
 
     public class Text : MaskableGraphic
     {
         [SerializeField] private string m_Text = "";
-        public int fontSize = 14;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
     }
@@ -151,12 +131,8 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         [SerializeField] private bool m_Interactable = true;
-        public Graphic targetGraphic;
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
-        public bool IsInteractable() { return m_Interactable; }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -175,32 +151,15 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable
-    {
-        [Serializable]
-        public class ToggleEvent : UnityEvent<bool> { }
-
-        [SerializeField] private bool m_IsOn;
-        public ToggleEvent onValueChanged = new ToggleEvent();
-
-        public bool isOn { get { return m_IsOn; } set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); } }
-    }
-
     public class InputField : Selectable
     {
         [Serializable]
         public class OnChangeEvent : UnityEvent<string> { }
 
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string> { }
-
         [SerializeField] private string m_Text = "";
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
-        public Text textComponent;
 
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
 
         public string text
         {
@@ -210,7 +169,6 @@ namespace UnityEngine.UI
                 string v = value ?? "";
                 if (v == m_Text) return;
                 m_Text = v;
-                if (textComponent != null) textComponent.text = v;
                 m_OnValueChanged.Invoke(v);
             }
         }
@@ -219,29 +177,15 @@ namespace UnityEngine.UI
     public class CanvasScaler : UIBehaviour
     {
         public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
 
         public ScaleMode uiScaleMode = ScaleMode.ConstantPixelSize;
-        public ScreenMatchMode screenMatchMode = ScreenMatchMode.MatchWidthOrHeight;
         public Vector2 referenceResolution = new Vector2(800, 600);
         public float matchWidthOrHeight;
     }
 
-    public abstract class LayoutGroup : UIBehaviour
-    {
-        public float spacing;
-    }
+    public abstract class LayoutGroup : UIBehaviour { }
 
     public class HorizontalLayoutGroup : LayoutGroup { }
-    public class VerticalLayoutGroup : LayoutGroup { }
 
-    public class GridLayoutGroup : LayoutGroup
-    {
-        public Vector2 cellSize = new Vector2(100, 100);
-        public int constraintCount;
-    }
-
-    public class ContentSizeFitter : UIBehaviour { }
-    public class Mask : UIBehaviour { }
-    public class CanvasGroup : Behaviour { public float alpha = 1f; public bool interactable = true; public bool blocksRaycasts = true; }
+    public class GridLayoutGroup : LayoutGroup { }
 }
