@@ -26,6 +26,7 @@ public class Cita_Game : MonoBehaviour
     public Cita_UseCardSkillHint useCardSkillHint;
     public Cita_PanelTop panelTop;
     public Cita_PanelGameOver panelGameOver;
+    public Cita_PanelVoice panelVoice;
     public Text textTableHeros;                     // 本轮明置和暗置的英雄
 
     private List<Cita_PlayerData> playerDataList;
@@ -51,6 +52,11 @@ public class Cita_Game : MonoBehaviour
         else if (IsRunMode(RunMode.Tutorial))
         {
             Cita_GameGuide.Instance().StartGuide();
+        }
+        else
+        {
+            //联网和观战: 语音跨场景常驻, 显示它的麦克风和喇叭状态; 游戏由服务器的消息推进
+            panelVoice.UpdateVoiceStates();
         }
     }
 

@@ -2,13 +2,19 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// 富饶之地联网模式发往游戏服务器的玩家动作. 连接游戏服务器之前, 只记下要发送的消息.
+/// 富饶之地联网模式发往游戏服务器的玩家动作: 每个动作一行JSON, {"cmd":"cita","action":动作,"data":参数}.
+/// 不带用户ID, 服务器知道是谁的连接.
 /// </summary>
 public class Cita_NetSendMsg
 {
     private void Send(string action, string json)
     {
         Debug.Log("[cita] send " + action + " " + json);
+        JsonData msg = new JsonData();
+        msg["cmd"] = "cita";
+        msg["action"] = action;
+        msg["data"] = JsonMapper.ToObject(json);
+        NetManager.Instance().SendToGameServer(msg);
     }
 
     // 1.3.3 玩家选择英雄身份

@@ -37,10 +37,22 @@ public class NetManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 离开当前房间: 不再在房间和游戏中
+    /// 离开当前房间: 告知游戏服务器(连不上也照样离开), 不再在房间和游戏中
     /// </summary>
     public void RequestLeaveRoom()
     {
+        JsonData msg = new JsonData();
+        msg["cmd"] = "leaveroom";
+        msg["userid"] = userData.userid;
+        msg["roomid"] = userData.curRoomData.roomid;
+        try
+        {
+            SendToGameServer(msg);
+        }
+        catch (SocketException e)
+        {
+            Debug.Log("game server unreachable: " + e.Message);
+        }
         Debug.Log("leave room " + userData.curRoomData.roomid);
         userData.curRoomData.roomid = -1;
         userData.roomMemberDataList.Clear();

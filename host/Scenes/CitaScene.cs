@@ -1,9 +1,9 @@
 // The "cita" scene: the hero-drafting city-building game (--mode single|tutorial|watch|online,
 // --players N). It holds the judge of the single-player game (RobotGameJudge), the audio and sprite
 // managers, the client (Canvas/Game) with its panels and seven player panel slots, the hand, the
-// card-skill hint, the top panel, the tutorial (GameGuide, one child overlay a step) and the robot and
-// hand-card prefabs. The run mode and the room's player count are set as the hall would set them
-// before loading the scene.
+// card-skill hint, the top panel, the voice panel (mic and speaker), the tutorial (GameGuide, one
+// child overlay a step) and the robot and hand-card prefabs. The run mode and the room's player count
+// (and online, its members) are set as the hall would set them before loading the scene.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,6 +36,17 @@ public class CitaScene : SceneDef
         user.curRoomData.roomid = 1;
         user.curRoomData.maxNum = options.players > 0 ? options.players : 4;
         user.bIsPlaying = true;
+        // Online and watching, the room's members as the game server lists them, seated in order, each
+        // with a voice member id; a watcher (1001) has no seat, the players are the next users.
+        if (options.mode == "online" || options.mode == "watch")
+        {
+            int first = options.mode == "watch" ? 1002 : 1001;
+            for (int seat = 0; seat < user.curRoomData.maxNum; seat++)
+            {
+                int id = first + seat;
+                user.roomMemberDataList.Add(new RoomMemberData { userid = id, nickName = id == 1001 ? "玩家" : "玩家" + (id - 1000), seatNum = seat, voiceMemberID = seat });
+            }
+        }
 
         Build.Obj("RobotGameJudge").AddComponent<Cita_RobotGameJudge>();
 
@@ -71,6 +82,19 @@ public class CitaScene : SceneDef
         game.panelTop = top.AddComponent<Cita_PanelTop>();
         SetField(game.panelTop, "textTime", Build.Text(top, "TextTime", "0"));
         Build.Button(top, "BtnQuit", game.panelTop, "OnClickedQuit");
+
+        GameObject voice = Build.Obj("PanelVoice", canvas);
+        Cita_PanelVoice panelVoice = game.panelVoice = voice.AddComponent<Cita_PanelVoice>();
+        SetField(panelVoice, "sprMicOn", Build.Sprite("mic_on"));
+        SetField(panelVoice, "sprMicOff", Build.Sprite("mic_off"));
+        SetField(panelVoice, "sprSpeakerOn", Build.Sprite("speaker_on"));
+        SetField(panelVoice, "sprSpeakerOff", Build.Sprite("speaker_off"));
+        Button mic = Build.Button(voice, "BtnMic", panelVoice, "OnClick_Mic");
+        mic.GetComponent<Image>().sprite = Build.Sprite("mic_off");
+        SetField(panelVoice, "objectPaimai", mic.gameObject);
+        Button speaker = Build.Button(voice, "BtnSpeaker", panelVoice, "OnClick_Speak");
+        speaker.GetComponent<Image>().sprite = Build.Sprite("speaker_on");
+        SetField(panelVoice, "objectSpeaker", speaker.gameObject);
 
         session.commands["hand"] = rest => HandCommand(session, rest);
         GameObject hand = Build.Obj("HandCards", canvas);
