@@ -1,5 +1,4 @@
-using System.Collections.Generic;
-using gcloud_voice;
+using VoiceSdk;
 using UnityEngine;
 
 /// <summary>
@@ -11,7 +10,7 @@ public class GVoiceController : MonoBehaviour
 
     private static GVoiceController instance;
 
-    private GCloudVoice voiceEngine;
+    private VoiceService voiceService;
     private RefreshSpeakerCallback refreshSpeakerCallback;
     private bool isMicOn = false;       // 麦克风默认关闭
     private bool isSpeakerOn = true;    // 喇叭默认打开
@@ -29,14 +28,14 @@ public class GVoiceController : MonoBehaviour
 
     void Awake()
     {
-        voiceEngine = GCloudVoice.GetEngine();
-        voiceEngine.OnMemberVoice += OnMemberVoice;
-        voiceEngine.OpenSpeaker();
+        voiceService = VoiceService.Instance();
+        voiceService.onMemberSpeaking += OnMemberSpeaking;
+        voiceService.OpenSpeaker();
     }
 
     void Update()
     {
-        voiceEngine.Poll();
+        voiceService.Poll();
     }
 
     public void InitCallback(RefreshSpeakerCallback callback)
@@ -62,11 +61,11 @@ public class GVoiceController : MonoBehaviour
         isMicOn = !isMicOn;
         if (isMicOn)
         {
-            voiceEngine.OpenMic();
+            voiceService.OpenMic();
         }
         else
         {
-            voiceEngine.CloseMic();
+            voiceService.CloseMic();
         }
         NetManager.Instance().userData.rtmpSpeaking = isMicOn;
         return isMicOn;
@@ -80,27 +79,23 @@ public class GVoiceController : MonoBehaviour
         isSpeakerOn = !isSpeakerOn;
         if (isSpeakerOn)
         {
-            voiceEngine.OpenSpeaker();
+            voiceService.OpenSpeaker();
         }
         else
         {
-            voiceEngine.CloseSpeaker();
+            voiceService.CloseSpeaker();
         }
         return isSpeakerOn;
     }
 
-    //语音服务报告谁开始或停止发言: (语音成员ID, 状态)对, 状态0为停止
-    private void OnMemberVoice(int[] members, int count)
+    //语音服务报告某成员(语音成员ID)开始或停止发言
+    private void OnMemberSpeaking(int voiceMemberID, bool speaking)
     {
-        List<RoomMemberData> memberList = NetManager.Instance().userData.roomMemberDataList;
-        for (int i = 0; i < count; i++)
+        foreach (RoomMemberData member in NetManager.Instance().userData.roomMemberDataList)
         {
-            foreach (RoomMemberData member in memberList)
+            if (member.voiceMemberID == voiceMemberID)
             {
-                if (member.voiceMemberID == members[i * 2])
-                {
-                    member.speakStatus = members[i * 2 + 1] != 0;
-                }
+                member.speakStatus = speaking;
             }
         }
         if (refreshSpeakerCallback != null)

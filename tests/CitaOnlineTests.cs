@@ -94,10 +94,10 @@ click BtnMic
 click BtnSpeaker
 show PanelVoice
 call NetManager.Instance().userData.rtmpSpeaking
-call GCloudVoice.GetEngine().MemberSpeaks(1, true)
+call VoiceSdk.VoiceService.Instance().MemberSpeaks(1, true)
 wait 0.1
 show PanelPlayer1/Speaking
-call GCloudVoice.GetEngine().MemberSpeaks(1, false)
+call VoiceSdk.VoiceService.Instance().MemberSpeaks(1, false)
 wait 0.1
 show PanelPlayer1/Speaking", "--mode online --players 2");
         Assert.Contains("[voice] mic open\n> click BtnSpeaker\n[audio] AudioManager plays music_button_common\n[voice] speaker closed", output);
