@@ -230,8 +230,8 @@ public class HostSession
         object owner; Type ownerType;
         Evaluate(target.Substring(0, dot), out owner, out ownerType);
         string member = target.Substring(dot + 1);
-        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         Type t = owner != null ? owner.GetType() : ownerType;
+        BindingFlags all = Reachable(t);
         FieldInfo f = t.GetField(member, all);
         if (f != null) { f.SetValue(owner, Convert(value, f.FieldType)); Print(member + " = " + Format(f.GetValue(owner))); return; }
         PropertyInfo p = t.GetProperty(member, all);
@@ -284,10 +284,10 @@ public class HostSession
             }
             if (type == null) throw new ArgumentException("no type in " + expr);
         }
-        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
         foreach (string step in steps.Skip(used))
         {
             Type t = value != null ? value.GetType() : type;
+            BindingFlags all = Reachable(t);
             int paren = step.IndexOf('(');
             if (paren < 0)
             {
@@ -321,6 +321,13 @@ public class HostSession
             }
             if (!done) throw last ?? new MissingMethodException(t.Name, name);
         }
+    }
+
+    /// <summary>The game's members, private ones too; of the stand-ins (outside code) only what is public.</summary>
+    private static BindingFlags Reachable(Type t)
+    {
+        BindingFlags flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
+        return t.Assembly == typeof(GameObject).Assembly ? flags : flags | BindingFlags.NonPublic;
     }
 
     public static Type FindType(string name)

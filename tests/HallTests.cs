@@ -35,10 +35,10 @@ public class HallTests : IDisposable
         if (up) server = GameHallServer.Start(webPort, gamePort, serverLog);
     }
 
-    private string Run(string scene, string commands)
+    private string Run(string scene, string commands, Action started = null)
     {
         Serve(FreePort());
-        return TestHost.Run(scene, commands);
+        return TestHost.Run(scene, commands, "", started);
     }
 
     /// <summary>The game server prints from its own thread: waits a moment for the line.</summary>
@@ -236,7 +236,8 @@ public class HallTests : IDisposable
     [Fact]
     public void VipPaidPaymentQueriesThePlayer()
     {
-        string output = Run("splash", Account + "set XLPay.Pay.answer Success\nwait 3.5\nclick Item1/ImageBg\n" + Tip + "ButtonWechat\nwait 0.1\nshow MessageDlg");
+        string output = Run("splash", Account + "wait 3.5\nclick Item1/ImageBg\n" + Tip + "ButtonWechat\nwait 0.1\nshow MessageDlg",
+            () => XLPay.Pay.answer = XLPay.Pay.PayResult.Success);
         Assert.Contains("Text text=\"支付成功\"", output);
         Assert.Contains("[web] queryuserinfo userid=10001", serverLog.ToString());
     }

@@ -13,12 +13,13 @@ public static class TestHost
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "gamehall-tests-" + Environment.ProcessId + ".json"));
     }
 
-    /// <summary>Starts the scene with these options and runs the commands, one a line.</summary>
-    public static string Run(string scene, string commands, string options = "")
+    /// <summary>Starts the scene with these options and runs the commands, one a line; started runs once the app has started.</summary>
+    public static string Run(string scene, string commands, string options = "", Action started = null)
     {
         UnityEngine.PlayerPrefs.Reload();
         StringWriter output = new StringWriter();
         HostSession session = HostSession.Start(scene, HostOptions.Parse(options.Split(' ')), output);
+        if (started != null) started();
         foreach (string line in commands.Split('\n')) session.Run(line);
         return output.ToString();
     }

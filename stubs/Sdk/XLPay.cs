@@ -1,5 +1,7 @@
 // Stand-in for the XLPay billing SDK (Alipay and WeChat Pay): a payment is answered at the next
 // frame, unpaid (the player cancels); only a test's own call may set another answer.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace XLPay
 {
     public class Pay
@@ -9,7 +11,7 @@ namespace XLPay
         public delegate void PayCallback(PayResult result, int errorCode);
 
         /// <summary>The answer every payment gets: unpaid unless a test sets another.</summary>
-        public static PayResult answer = PayResult.Cancel;
+        internal static PayResult answer = PayResult.Cancel;
 
         static Pay()
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine value types (Vector2, Vector3, Quaternion, Color, Rect, Mathf,
+// Stand-in for Unity's UnityEngine value types (Vector2, Vector3, Color, Rect, Mathf, Random):
 // Random): only the members the game scripts use, computed as Unity does.
 using System;
 
