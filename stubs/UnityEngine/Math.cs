@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine value types (Vector2, Vector3, Color, Rect, Mathf, Random):
-// Random): only the members the game scripts use, computed as Unity does.
+// only the members the game scripts use, computed as Unity does.
 using System;
 
 namespace UnityEngine
