@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 
 public class CitaOnlineTests : IDisposable
@@ -16,18 +13,9 @@ public class CitaOnlineTests : IDisposable
 
     public CitaOnlineTests()
     {
-        int gamePort = FreePort();
+        int gamePort = TestHost.FreePort();
         Environment.SetEnvironmentVariable("GAMEHALL_GAME_SERVER", "127.0.0.1:" + gamePort);
-        server = GameHallServer.Start(FreePort(), gamePort, serverLog);
-    }
-
-    private static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
+        server = GameHallServer.Start(TestHost.FreePort(), gamePort, serverLog);
     }
 
     public void Dispose()
@@ -35,11 +23,9 @@ public class CitaOnlineTests : IDisposable
         server.Stop();
     }
 
-    /// <summary>The game server prints from its own thread: waits a moment for the line.</summary>
     private void AssertServerGot(string part)
     {
-        for (int i = 0; i < 50 && !serverLog.ToString().Contains(part); i++) Thread.Sleep(40);
-        Assert.Contains(part, serverLog.ToString());
+        TestHost.AssertPrinted(serverLog, part);
     }
 
     [Fact]

@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 
 public class HallTests : IDisposable
@@ -17,19 +14,10 @@ public class HallTests : IDisposable
         if (server != null) server.Stop();
     }
 
-    private static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
-    }
-
     /// <summary>Points the client at a fresh server stand-in on free ports (or at nothing, when down).</summary>
     private void Serve(int webPort, bool up = true)
     {
-        int gamePort = FreePort();
+        int gamePort = TestHost.FreePort();
         Environment.SetEnvironmentVariable("GAMEHALL_WEB_URL", "http://127.0.0.1:" + webPort + "/");
         Environment.SetEnvironmentVariable("GAMEHALL_GAME_SERVER", "127.0.0.1:" + gamePort);
         if (up) server = GameHallServer.Start(webPort, gamePort, serverLog);
@@ -37,15 +25,13 @@ public class HallTests : IDisposable
 
     private string Run(string scene, string commands, Action started = null)
     {
-        Serve(FreePort());
+        Serve(TestHost.FreePort());
         return TestHost.Run(scene, commands, "", started);
     }
 
-    /// <summary>The game server prints from its own thread: waits a moment for the line.</summary>
     private void AssertServerGot(string part)
     {
-        for (int i = 0; i < 50 && !serverLog.ToString().Contains(part); i++) Thread.Sleep(40);
-        Assert.Contains(part, serverLog.ToString());
+        TestHost.AssertPrinted(serverLog, part);
     }
 
     private static int Count(string text, string part)
@@ -82,7 +68,7 @@ public class HallTests : IDisposable
     [Fact]
     public void SplashShowsReloadWhenTheServerIsDownAndReloadFetchesAgain()
     {
-        int port = FreePort();
+        int port = TestHost.FreePort();
         Serve(port, false);
         StringWriter output = new StringWriter();
         UnityEngine.PlayerPrefs.Reload();

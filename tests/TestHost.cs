@@ -2,6 +2,9 @@
 // stand-in's state is global, so the tests run one at a time, each on a fresh start.
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,5 +25,22 @@ public static class TestHost
         if (started != null) started();
         foreach (string line in commands.Split('\n')) session.Run(line);
         return output.ToString();
+    }
+
+    /// <summary>A port of this machine's loopback that is free now, for a server stand-in of a test's own.</summary>
+    public static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    /// <summary>A server stand-in prints from its own thread: waits a moment for the line.</summary>
+    public static void AssertPrinted(StringWriter log, string part)
+    {
+        for (int i = 0; i < 50 && !log.ToString().Contains(part); i++) Thread.Sleep(40);
+        Assert.Contains(part, log.ToString());
     }
 }
