@@ -7,9 +7,9 @@ using UnityEngine.UI;
 public class MainUI_PersonalDlg : MonoBehaviour
 {
     [SerializeField]
-    private Text textGold;
+    protected Text textGold;
     [SerializeField]
-    private Text textDiamond;
+    protected Text textDiamond;
 
     public void Refresh(UserData userData)
     {

@@ -1,20 +1,10 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
-/// 对战面板: 显示玩家的金币和钻石
+/// 对战面板: 同登录界面的个人信息, 显示当前玩家的金币和钻石
 /// </summary>
-public class PKGameDlg : MonoBehaviour
+public class PKGameDlg : MainUI_PersonalDlg
 {
-    [SerializeField]
-    private Text textGold;
-    [SerializeField]
-    private Text textDiamond;
-
     public void RefreshPlayerInfo()
     {
-        UserData userData = NetManager.Instance().userData;
-        textGold.text = userData.gold.ToString();
-        textDiamond.text = userData.diamond.ToString();
+        Refresh(NetManager.Instance().userData);
     }
 }

@@ -1,20 +1,10 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
-/// 大厅的个人信息面板: 显示玩家的金币和钻石
+/// 大厅的个人信息面板: 同登录界面的个人信息, 显示当前玩家的金币和钻石
 /// </summary>
-public class PersonalDlg : MonoBehaviour
+public class PersonalDlg : MainUI_PersonalDlg
 {
-    [SerializeField]
-    private Text textGold;
-    [SerializeField]
-    private Text textDiamond;
-
     public void Refresh()
     {
-        UserData userData = NetManager.Instance().userData;
-        textGold.text = userData.gold.ToString();
-        textDiamond.text = userData.diamond.ToString();
+        Refresh(NetManager.Instance().userData);
     }
 }
