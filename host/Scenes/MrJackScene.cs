@@ -1,7 +1,7 @@
 // The "mrjack" scene: the main UI with its block layer and mask, the map with its chess pieces and
 // end-round button, and the role and innocent card lists with their titles. The game's message
-// handling, which drives MrJack_GameDefaultManager, is not in the code: the scene hands the manager
-// the map and the chess transform, and `set`/`call` on MrJack_GameDefaultManager.Instance play it.
+// handling, which drives MrJack_GameDefaultManager, is not in the code: `set`/`call` on
+// MrJack_GameDefaultManager.Instance play it.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,6 +11,8 @@ public class MrJackScene : SceneDef
 
     public override void Create(HostOptions options, HostSession session)
     {
+        // A fresh manager for this game; the map hands itself and its chess pieces to it when it wakes.
+        MrJack_GameDefaultManager.Instance = null;
         GameObject canvas = Build.Obj("Canvas");
         canvas.AddComponent<Canvas>();
         GameObject main = Build.Obj("PanelMain", canvas);
@@ -33,11 +35,6 @@ public class MrJackScene : SceneDef
         ui.layers = new[] { block };
         ui.PanelMask = Build.Obj("PanelMask", main, false);
         ui.PanelMask.AddComponent<Image>();
-
-        // A fresh manager for this game, pointed at this scene's map and chess pieces.
-        MrJack_GameDefaultManager.Instance = null;
-        MrJack_GameDefaultManager.Instance._mapScript = map;
-        MrJack_GameDefaultManager._chessTrans = chess.transform;
     }
 
     private static MrJack_UICardList CardList(GameObject parent, string name, string title)
