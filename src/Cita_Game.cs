@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// 富饶之地的客户端: 收到裁判(单机的机器人裁判, 教程, 联网的服务器)的消息, 保存玩家和桌子数据并显示.
@@ -27,7 +26,6 @@ public class Cita_Game : MonoBehaviour
     public Cita_PanelTop panelTop;
     public Cita_PanelGameOver panelGameOver;
     public Cita_PanelVoice panelVoice;
-    public Text textTableHeros;                     // 本轮明置和暗置的英雄
 
     private List<Cita_PlayerData> playerDataList;
     private Cita_TableData tableData;
@@ -156,12 +154,6 @@ public class Cita_Game : MonoBehaviour
         }
     }
 
-    private void UpdateTableHeros()
-    {
-        textTableHeros.text = string.Format("明置英雄: {0}  暗置英雄: {1}张",
-            string.Join(",", tableData.showHeroRoles), tableData.hideHeroRoles.Count);
-    }
-
     /*
      * 1.9.1 游戏开局: 自己在0号位, 其他玩家按座位顺序排开
      */
@@ -191,7 +183,6 @@ public class Cita_Game : MonoBehaviour
             UpdatePanelPlayer(playerData.userid);
         }
 
-        UpdateTableHeros();
         panelSelectedHero.PlayAnimPlaceHero();
     }
 
@@ -206,7 +197,6 @@ public class Cita_Game : MonoBehaviour
             playerData.ResetHeroInfo(0, false);
             UpdatePanelPlayer(playerData.userid);
         }
-        UpdateTableHeros();
         panelSelectedHero.PlayAnimPlaceHero();
     }
 
@@ -246,7 +236,6 @@ public class Cita_Game : MonoBehaviour
             }
             currentUserid = -1;
             panelSelectedHero.Dismiss();
-            UpdateTableHeros();
         }
     }
 

@@ -12,6 +12,8 @@ public class Cita_SkillData
     public List<int> cards = new List<int>();           // 与牌堆交换的手牌
     public List<int> abandonCards = new List<int>();    // 丢弃的手牌
 
+    public Cita_SkillData() { }
+
     public Cita_SkillData(int skillid)
     {
         this.skillid = skillid;

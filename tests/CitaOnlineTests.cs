@@ -97,4 +97,20 @@ show PanelPlayer1/Speaking", "--mode online --players 2");
         Assert.Contains("BtnMic sprite=mic_off", output);
         Assert.DoesNotContain("[voice] mic", output);
     }
+
+    [Fact]
+    public void TheServersKillIsPlayedAndTheKilledHeroDoesNotAct()
+    {
+        string output = TestHost.Run("cita", Start + @"call Cita_Game.Instance().OnRecvSelectHeroRoleComplete(1001, 1, false)
+call Cita_Game.Instance().OnRecvSelectHeroRoleComplete(1002, 4, true)
+call Cita_Game.Instance().OnRecvPlayerActionStart(1, 30)
+call Cita_Game.Instance().OnRecvPlayerActionUseSkill(1001, {""skillid"":1,""targetHeroid"":4}, {""coin"":0})
+show Skill0
+wait 2
+call Cita_Game.Instance().OnRecvPlayerActionStart(4, 30)
+wait 0.1
+show MessageDlg", "--mode online --players 2");
+        Assert.Contains("Skill0 [button off]", output);
+        Assert.Contains("Text text=\"4号英雄被刺杀, 玩家2本回合不能行动\"", output);
+    }
 }

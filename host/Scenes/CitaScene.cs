@@ -76,7 +76,6 @@ public class CitaScene : SceneDef
         canvas.AddComponent<Canvas>();
         Cita_Game game = Build.Obj("Game", canvas).AddComponent<Cita_Game>();
         game.resourceRoot = new Cita_ResourceRoot { prefab_HandCard = handCardPrefab, prefab_Cita_Robot = robotPrefab };
-        game.textTableHeros = Build.Text(canvas, "TableHeros");
 
         GameObject top = Build.Obj("PanelTop", canvas);
         game.panelTop = top.AddComponent<Cita_PanelTop>();
