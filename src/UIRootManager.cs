@@ -20,6 +20,20 @@ public class UIRootManager : MonoBehaviour
         Instance = this;
     }
 
+    //处理在Splash或未登录时保存的邀请通知和邀请链接
+    private void Start()
+    {
+        UserData userData = NetManager.Instance().userData;
+        if (userData.pushData != null)
+        {
+            SplashCtrl.HandlePushData(userData.pushData);
+        }
+        if (userData.mobLinkScene != null)
+        {
+            SplashCtrl.ReceiveMobLinkInvite(userData.mobLinkScene);
+        }
+    }
+
     //收到邀请: 在弹出窗口中打开邀请对话框
     public void CreatReceiveInviteDlg(string alert, string password, int gameid, int roomid, int inviteid)
     {

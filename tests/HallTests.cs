@@ -148,6 +148,15 @@ public class HallTests : IDisposable
     }
 
     [Fact]
+    public void MobLinkKeptOnTheSplashJoinsTheRoomOnceLoginOpens()
+    {
+        string output = Run("splash", Account + "link Invite gameid=5 roomid=1210 password=abc\nwait 4\ncall NetManager.Instance().userData.mobLinkScene");
+        Assert.Contains("[scene] Login loaded", output);
+        Assert.EndsWith("= null", output.Trim());
+        AssertServerGot("{\"cmd\":\"joinroom\",\"userid\":10001,\"gameid\":5,\"roomid\":1210,\"password\":\"abc\"}");
+    }
+
+    [Fact]
     public void MobLinkStoresTheFirstChannelOnly()
     {
         string output = Run("splash", "call UnityEngine.PlayerPrefs.DeleteAll()\nwait 0.1\nlink Promo mobchannel=huawei\nlink Promo mobchannel=xiaomi\ncall CommonFunc.GetChannel()");
