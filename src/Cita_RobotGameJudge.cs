@@ -1286,6 +1286,8 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
                         playerData.cards.Remove(abandonCardid);
 
+                        tableData.abandonCards.Add(abandonCardid);
+
                     }
 
 
