@@ -32,16 +32,16 @@ public class Art_AnimMoneyFly
         {
             Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
             GameObject gold = null;
-            // Amounts above 60 use the pocket prefab; 60 or less use the stacked-coin prefab,
-            // which needs the count passed to Init.
-            if (goldNum > 60)
+            // Amounts above 60, gained or lost, use the pocket prefab; 60 or less use the
+            // stacked-coin prefab, which needs the count passed to Init.
+            if (Mathf.Abs(goldNum) > 60)
             {
                  gold = GameObject.Instantiate(Art_Game.Instance().resourceRoot.prefab_Anim_Money_Pocket);
             }
             else
             {
                 gold = GameObject.Instantiate(Art_Game.Instance().resourceRoot.prefab_Anim_Money_X);
-                gold.GetComponent<Art_AnimMoneyX>().Init(goldNum);
+                gold.GetComponent<Art_AnimMoneyX>().Init(Mathf.Abs(goldNum));
             }
             gold.transform.SetParent(GameObject.Find("Canvas").transform);
             gold.transform.position = startPosition;

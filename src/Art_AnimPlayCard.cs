@@ -39,7 +39,7 @@ public class Art_AnimPlayCard
     /// <returns></returns>
     private System.Collections.IEnumerator CardFlyStart()
     {
-        int[] orderCardIDs = null;
+        int[] orderCardIDs = new int[0];
         if (cardIDs != null)
         {
             // Cloned so that reordering for display never changes the ids later passed to the

@@ -215,7 +215,10 @@ public const string Sound_Btn_HitCard="Sound_Btn_HitCard";
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     /*

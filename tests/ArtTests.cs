@@ -47,11 +47,14 @@ show Canvas/Anim_Money_X(Clone)");
     {
         string output = TestHost.Run("art", $@"wait 0.1
 {Money}(@PanelPlayerSelfInfo/Info, @PanelPlayerLeftTop/Info, -20, @Canvas)
+show Canvas/Anim_Money_X(Clone)
 wait 3.4
 show Canvas/GoldNum(Clone)
 wait 3
 {Money}(@PanelPlayerSelfInfo/Info, @PanelPlayerSelfInfo/Info, 0, @Canvas)
 show Canvas/GoldNum(Clone)");
+        // A loss of 20 flies two stacks of ten.
+        Assert.Equal(2, Regex.Matches(output, "Money10 sprite").Count);
         Assert.Contains("TextGoldNum text=\"-20W\"", output);
         string still = output.Substring(output.LastIndexOf("> call"));
         Assert.Contains("plays Sound_Gold_Losed", still);
