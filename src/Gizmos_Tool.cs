@@ -238,10 +238,10 @@ public static class Gizmos_Tool
 
                         //给予2个球
                         consumeSkills[notPayType][0] += 2;
-                        // The break leaves the while after one produce skill, so at most one
-                        // produce skill per color is used here.
+                        // The loop goes on with the next produce skill while the outputs still
+                        // need more balls.
                         breakFirst = false;
-                        break;
+                        continue;
                     }
                     else//否则
                     {
@@ -307,8 +307,6 @@ public static class Gizmos_Tool
         // while balls of that color remain.
         foreach (var onetwuConsume in onewayConsumeBalls)
         {
-            //消耗技能有效体验时间 当白给为2时，则体验2倍时间，最后完全不足就去除
-            int delayTime = 1;
             //获得对应类型的消耗队列数量
             int consumeTypeNum = consumes[onetwuConsume].Count;
             //体验倍数
@@ -319,9 +317,10 @@ public static class Gizmos_Tool
                 {
                     //计算体验倍数
                     Gizmos_CardBean oneWayCard = consumes[onetwuConsume][0];
+                    //消耗技能有效体验时间 当白给为2时，则体验2倍时间，最后完全不足就去除
+                    int delayTime = 1;
                     // A card whose first entry takes 2 balls is used twice when at least 2 balls
-                    // remain. delayTime is not reset, so once it is 2 it stays 2 for later cards
-                    // of the same color.
+                    // remain; delayTime is decided again for every card.
                     if (oneWayCard.exchangeCardSkillBean.exchangeList[0].fromNum == 2 && consumeSkills[onetwuConsume][0] + consumeSkills[onetwuConsume][1] > 1)
                     {
                         delayTime = 2;

@@ -54,10 +54,15 @@ call Art_CardHelper.Instance().ParseCardData(""7:1:x"")");
     public void GizmosDecidesWhetherACardCanBeBuiltAndHowItIsPaid()
     {
         const string anyCard = @"{""level"":1,""exchangeCardSkillBean"":{""exchangeList"":[{""fromColor"":5,""fromNum"":1,""toColor"":4,""toNum"":1}]}}";
+        const string blackOne = @"{""level"":1,""exchangeCardSkillBean"":{""exchangeList"":[{""fromColor"":1,""fromNum"":1,""toColor"":5,""toNum"":1}]}}";
+        const string blackTwo = @"{""level"":1,""exchangeCardSkillBean"":{""exchangeList"":[{""fromColor"":1,""fromNum"":2,""toColor"":5,""toNum"":1}]}}";
         string output = TestHost.Run("stones", $@"call Gizmos_Tool.ComputePlayerCanBuildCard({{""red"":2}}, {{""level"":2,""payColor"":4,""payNum"":3}}, false, false)
 call Gizmos_Tool.ComputePlayerCanBuildCard({{""red"":2,""black"":1,""exchangeCards"":[{anyCard}]}}, {{""level"":2,""payColor"":4,""payNum"":3}}, false, false)
-call Gizmos_Tool.ComputePlayerBuildCardPayBalls({{""red"":2,""black"":1,""exchangeCards"":[{anyCard}]}}, {{""level"":2,""payColor"":4,""payNum"":3}}, false)");
-        Assert.Contains("= false", output);
+call Gizmos_Tool.ComputePlayerBuildCardPayBalls({{""red"":2,""black"":1,""exchangeCards"":[{anyCard}]}}, {{""level"":2,""payColor"":4,""payNum"":3}}, false)
+call Gizmos_Tool.ComputePlayerCanBuildCard({{""black"":3,""exchangeCards"":[{blackOne},{blackTwo},{blackOne}]}}, {{""level"":2,""payColor"":4,""payNum"":4}}, false, false)");
+        // Three black balls: the two-ball card makes 2 red, the next one-ball card only 1 more.
+        Assert.Matches("= false\\s*$", output);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "= false").Count);
         Assert.Contains("= true", output);
         Assert.Contains("= {payBalls: [1, 4, 4], useCardActions: [{cardIndex: 0, useBall: 1, toBall: 4, num: 1}]}", output);
     }
