@@ -67,6 +67,9 @@ public class SplashCtrl : MonoBehaviour
         MobLink.setRestoreSceneListener(OnRestoreScene);
 
         XLMiPush.initMiPush("YOUR_MIPUSH_APP_ID", "YOUR_MIPUSH_APP_KEY");
+        // The handler is static and is taken off before it is added, so entering Splash again
+        // leaves one handler, which goes on serving pushes in the later scenes.
+        XLMiPush.pushCallback -= PushCallback;
         XLMiPush.pushCallback += PushCallback;
 
         AndroidTool.GetMobScene();
@@ -173,7 +176,7 @@ public class SplashCtrl : MonoBehaviour
     /// <param name="cmd"></param>
     /// <param name="result"></param>
     /// <param name="data"></param>
-    private void PushCallback(XLMiPush.XLMiPushCMD cmd, XLMiPush.XLMiPushResult result, Dictionary<string, object> data)
+    private static void PushCallback(XLMiPush.XLMiPushCMD cmd, XLMiPush.XLMiPushResult result, Dictionary<string, object> data)
     {
         if (data == null)
             return;

@@ -109,7 +109,7 @@ public class HallTests : IDisposable
     {
         string output = Run("splash", Account + "wait 1.5\ncall UnityEngine.SceneManagement.SceneManager.LoadScene(\"Splash\")\nwait 1");
         Assert.DoesNotContain("unsetAccount \"\"", output);
-        Assert.Contains("[mipush] unsetAccount \"10001\"", output);
+        Assert.Equal(1, Count(output, "[mipush] unsetAccount \"10001\""));
     }
 
     [Fact]
