@@ -62,10 +62,9 @@ public class MrJack_UIControllerConst
     //电信 133、153、177、180、181、189
     public const string Dianxin_phone_num = "^[1]{1}(([3]{1}[3]{1})|([5]{1}[3]{1})|([7]{1}[7]{1})|([8]{1}[019]{1}))[0-9]{8}$";
     /// <summary>
-    /// Only checks a leading 1 followed by ten more digits. With no $ anchor, longer strings that
-    /// begin this way also match.
+    /// Only checks a leading 1 followed by ten more digits, and nothing after them.
     /// </summary>
-    public const string Phone_num = "^[1]{1}[0-9]{10}";
+    public const string Phone_num = "^[1]{1}[0-9]{10}$";
 
     public const string defaultValue = "defaultValue";
     public const string Login_user_name = "login_user_name";
