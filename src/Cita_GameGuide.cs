@@ -83,7 +83,7 @@ public class Cita_GameGuide : MonoBehaviour {
 
         tableData.showHeroRoles.Add(5);
         //
-        for (int i = 0; i < 5; i++) {
+        for (int i = 0; i < PLAYER_NUM; i++) {
             Cita_PlayerData playerData = new Cita_PlayerData();
             playerData.skinUrlList = new List<string> ();
             if (i == 0) {
@@ -178,13 +178,13 @@ public class Cita_GameGuide : MonoBehaviour {
             case GuideStep.STEP_6:
                 // Skill keys are ids stored as strings. Step 6 turns on only skill 13 and step 7
                 // turns on only skill 12.
-                playerList[0].skill[12.ToString()] = false;
-                playerList[0].skill[13.ToString()] = true;
+                playerList[0].skill[((int)Cita_RoleSkill.GET_RED_COIN).ToString()] = false;
+                playerList[0].skill[((int)Cita_RoleSkill.DESTROY_BUILDCARD).ToString()] = true;
                 Cita_Game.Instance().GetPanelPlayerByUserid(userid).SetSkillClickEnable(true);
                 break;
             case GuideStep.STEP_7:
-                playerList[0].skill[12.ToString()] = true;
-                playerList[0].skill[13.ToString()] = false;
+                playerList[0].skill[((int)Cita_RoleSkill.GET_RED_COIN).ToString()] = true;
+                playerList[0].skill[((int)Cita_RoleSkill.DESTROY_BUILDCARD).ToString()] = false;
                 Cita_Game.Instance().GetPanelPlayerByUserid(userid).SetSkillClickEnable(true);
                 break;
             case GuideStep.STEP_9:
@@ -232,20 +232,20 @@ public class Cita_GameGuide : MonoBehaviour {
                 Cita_Game.Instance().panelSelectCoinOrCardAction.Dismiss();
                 break;
             case GuideStep.STEP_6:
-                Cita_SkillData skillData = new Cita_SkillData(12);
+                Cita_SkillData skillData = new Cita_SkillData((int)Cita_RoleSkill.GET_RED_COIN);
                 Cita_SkillResult skillResult = new Cita_SkillResult();
                 skillResult.coin = 1;
                 Cita_Game.Instance().OnRecvPlayerActionUseSkill(userid, skillData, skillResult);
                 break;
             case GuideStep.STEP_10:
-                Cita_SkillData skillData1 = new Cita_SkillData(13);
-                skillData1.targetUserid = playerList[1].userid;
+                Cita_SkillData destroySkillData = new Cita_SkillData((int)Cita_RoleSkill.DESTROY_BUILDCARD);
+                destroySkillData.targetUserid = playerList[1].userid;
                 // Destroys card 1 from seat 1, which AnimStart put into that seat's buildings
                 // during STEP_1.
-                skillData1.destroyCardid = 1;
-                Cita_SkillResult skillResult1 = new Cita_SkillResult();
-                skillResult1.coin = 0;
-                Cita_Game.Instance().OnRecvPlayerActionUseSkill(userid, skillData1, skillResult1);
+                destroySkillData.destroyCardid = 1;
+                Cita_SkillResult destroySkillResult = new Cita_SkillResult();
+                destroySkillResult.coin = 0;
+                Cita_Game.Instance().OnRecvPlayerActionUseSkill(userid, destroySkillData, destroySkillResult);
                 break;
             default:
                 break;
@@ -308,7 +308,7 @@ public class Cita_GameGuide : MonoBehaviour {
                 yield return new WaitForSeconds(1.0f);
                 break;
             case GuideStep.STEP_7:
-                playerList[0].skill[13.ToString()] = true;
+                playerList[0].skill[((int)Cita_RoleSkill.DESTROY_BUILDCARD).ToString()] = true;
                 Cita_Game.Instance().GetPanelPlayerByUserid(userid).SetSkillClickEnable(false);
                 Cita_Game.Instance().SetPanelPlayerHight(true, Cita_ClickPanelType.Type_DestroyCard);
                 break;

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// the card in place as a preview, and releasing puts it back.
 /// </summary>
 public class Cita_HandCard : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler {
-    public delegate void EventOnClickedSelect(int cardid);
+    public delegate void EventOnClickedSelect(int index);
 
     private EventOnClickedSelect eventOnClickedSelect;
 
@@ -26,8 +26,6 @@ public class Cita_HandCard : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
     private Vector3 position;
     private int sibling_index;
-
-    public Cita_HandCard() { }
 
 
     public void Init(int index, EventOnClickedSelect eventOnClickedSelect) {
@@ -82,10 +80,10 @@ public class Cita_HandCard : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
     public void AnimPreviewCard() {
         if (longPressTriggered && Cita_Game.Instance().IsRunMode(RunMode.Online, RunMode.Single,RunMode.Watch)) {
-            Transform parent = GameObject.Find("Canvas").transform;
+            Transform canvas = GameObject.Find("Canvas").transform;
             // Raises the card by 300 units multiplied by the canvas scale. At a scale of 0.5 that
             // is 150 world units. SetAsLastSibling draws it above its neighbours.
-            transform.DOMoveY(position.y + 300 * parent.localScale.y, 0.0f);
+            transform.DOMoveY(position.y + 300 * canvas.localScale.y, 0.0f);
             transform.DOScale(new Vector3(2f, 2f, 2f), 0f);
             transform.SetAsLastSibling();
         }
@@ -117,7 +115,7 @@ public class Cita_HandCard : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     /// <summary>
     /// Returns the index that was passed to Init, or -1 after the tutorial tap.
     /// </summary>
-    public int GetCardId() {
+    public int GetCardIndex() {
         return card_index;
     }
 }

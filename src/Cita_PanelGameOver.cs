@@ -18,9 +18,9 @@ public class Cita_PanelGameOver : MonoBehaviour
             if (i < playerResultList.Count)
             {
                 Cita_GameOverPlayerResult result = playerResultList[i];
-                Cita_GameOverPlayerResult.ScoreSet s = result.scoreSet;
+                Cita_GameOverPlayerResult.ScoreSet scoreSet = result.scoreSet;
                 textRows[i].text = string.Format("{0}. {1} {2}分 (建筑{3} 五类{4} 首先完成{5} 完成{6} 特殊{7})",
-                    i + 1, result.nickname, s.totalScore, s.buildScore, s.fiveTypeScore, s.firstFinishScore, s.otherFinishScore, s.specialScore);
+                    i + 1, result.nickname, scoreSet.totalScore, scoreSet.buildScore, scoreSet.fiveTypeScore, scoreSet.firstFinishScore, scoreSet.otherFinishScore, scoreSet.specialScore);
             }
         }
     }

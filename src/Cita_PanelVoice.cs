@@ -25,7 +25,7 @@ public class Cita_PanelVoice : MonoBehaviour
 	{
 		// Registers the voice callback that keeps each player's speaking indicator in sync with
 		// the room member list.
-		GVoiceController.Instance().InitCallback(new GVoiceController.RefreshSpeakerCallback(RefreshSpeakerStatus));
+		GVoiceController.Instance().InitCallback(RefreshSpeakerStatus);
 	}
 
 	public void UpdateVoiceStates()

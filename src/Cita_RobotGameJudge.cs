@@ -352,7 +352,7 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
                 Transform parent = GameObject.Find("Canvas").transform;
 
-                GameObject robotObj = GameObject.Instantiate(Cita_Game.Instance().resourceRoot.prefab_Cita_Robot) as GameObject;
+                GameObject robotObj = GameObject.Instantiate(Cita_Game.Instance().resourceRoot.prefab_Cita_Robot);
 
                 robotObj.transform.SetParent(parent);
 
@@ -624,13 +624,13 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
         {
 
-            Cita_PlayerData player8 = GetPlayerDataByHeroid(2);
+            Cita_PlayerData thiefPlayer = GetPlayerDataByHeroid(2);
 
-            if (player8 != null && playerData != null)
+            if (thiefPlayer != null && playerData != null)
 
             {
 
-                player8.coin += playerData.coin;
+                thiefPlayer.coin += playerData.coin;
 
                 playerData.coin = 0;
 
@@ -1063,13 +1063,13 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
                     // Replacements are drawn after the given cards go to the discard pile, so a
                     // reshuffle during this draw can deal the same cards back.
-                    List<int> cs = GetRandomCardsFromTable(exCards.Count);
+                    List<int> drawnCards = GetRandomCardsFromTable(exCards.Count);
 
-                    myCards.AddRange(cs);
+                    myCards.AddRange(drawnCards);
 
 
 
-                    skillResult.cards = cs;
+                    skillResult.cards = drawnCards;
 
                 }
 
@@ -1171,14 +1171,13 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
                 {
 
-                    // HERO_NUM / 4 is 2, matching the two-card draw.
-                    List<int> cs = GetRandomCardsFromTable(Cita_RobotGameJudge.HERO_NUM / 4);
+                    List<int> drawnCards = GetRandomCardsFromTable(2);
 
-                    playerData.cards.AddRange(cs);
-
+                    playerData.cards.AddRange(drawnCards);
 
 
-                    skillResult.cards = cs;
+
+                    skillResult.cards = drawnCards;
 
                 }
 
@@ -1250,13 +1249,13 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
 
 
-                    List<int> cs = GetRandomCardsFromTable(3);
+                    List<int> drawnCards = GetRandomCardsFromTable(3);
 
-                    playerData.cards.AddRange(cs);
+                    playerData.cards.AddRange(drawnCards);
 
 
 
-                    skillResult.cards = cs;
+                    skillResult.cards = drawnCards;
 
                     skillResult.coin = -2;
 
@@ -1532,7 +1531,7 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
             List<int> cardTypesOwned = new List<int>();
 
-            int chainismCardNum = 0;
+            int anyTypeCardNum = 0;
 
             foreach (int item in playerData.buildCards)
 
@@ -1544,7 +1543,7 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
                 {
 
-                    chainismCardNum += 1;
+                    anyTypeCardNum += 1;
 
                     continue;
 
@@ -1562,7 +1561,7 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
             // Building 18 counts as one extra colour each time instead of adding its own type.
             // Five or more distinct colours in total give 3 points.
-            if (cardTypesOwned.Count + chainismCardNum >= 5)
+            if (cardTypesOwned.Count + anyTypeCardNum >= 5)
 
             {
 
@@ -1813,13 +1812,13 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
         // Otherwise picking moves to the next seat clockwise, going from the last seat back to
         // seat 0. This assumes seats run 0..Count-1 without gaps.
-        int nnn = seatnum + 1;
+        int nextSeatNum = seatnum + 1;
 
-        if (nnn >= playerDataList.Count)
+        if (nextSeatNum >= playerDataList.Count)
 
         {
 
-            nnn = 0;
+            nextSeatNum = 0;
 
         }
 
@@ -1827,7 +1826,7 @@ public class Cita_RobotGameJudge: MonoBehaviour
 
         {
 
-            if (item.seatNum == nnn)
+            if (item.seatNum == nextSeatNum)
 
             {
 
@@ -1916,11 +1915,11 @@ public class Cita_RobotGameJudge: MonoBehaviour
             // Cita_Tools.Random(0, Count) must return an index below Count for the RemoveAt to
             // work. If both the free pile and the discard pile are empty, Count is 0 and no card
             // can be drawn.
-            int d = Cita_Tools.Random(0, tableData.freeCards.Count); //判断从池子抽牌，如果池子中cardid列表数量为0，则将弃牌堆洗入池子继续抽牌
+            int index = Cita_Tools.Random(0, tableData.freeCards.Count); //判断从池子抽牌，如果池子中cardid列表数量为0，则将弃牌堆洗入池子继续抽牌
 
-            cards.Add(tableData.freeCards[d]);
+            cards.Add(tableData.freeCards[index]);
 
-            tableData.freeCards.RemoveAt(d);
+            tableData.freeCards.RemoveAt(index);
 
         }
 

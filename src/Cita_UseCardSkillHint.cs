@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Cita_UseCardSkillHint : MonoBehaviour 
 {
-	private int cardKillid = -1;
+	private int cardSkillid = -1;
 
 	/// <summary>
 	/// Only card ids 22 and 25 have a hint, mapped to skill ids 100 and 101. Any other id leaves
@@ -16,11 +16,11 @@ public class Cita_UseCardSkillHint : MonoBehaviour
 
 		if (cardid == 22)
 		{
-			cardKillid = 100;
+			cardSkillid = (int)Cita_Card.OBSERVATORY;
 		}
 		else if(cardid == 25)
 		{
-			cardKillid = 101;
+			cardSkillid = (int)Cita_Card.EXPERIMENTLAB;
 		}
 		else
 			return;
@@ -28,12 +28,12 @@ public class Cita_UseCardSkillHint : MonoBehaviour
 		Text textHint = transform.Find ("Content/TextHint").GetComponent<Text> ();
 
 		string content = "";
-		switch (cardKillid)
+		switch (cardSkillid)
 		{
-		case 100:
+		case (int)Cita_Card.OBSERVATORY:
 			content = "每回合1次，支付2枚金币，获得3张卡牌。";
 			break;
-		case 101:
+		case (int)Cita_Card.EXPERIMENTLAB:
 			content = "每回合1次，丢弃1张手牌，获得2枚金币。";
 			break;
 		}
@@ -46,7 +46,7 @@ public class Cita_UseCardSkillHint : MonoBehaviour
 	public void Dismiss()
 	{
 		gameObject.SetActive (false);
-		cardKillid = -1;
+		cardSkillid = -1;
 	}
 
 	/// 点击取消
@@ -65,13 +65,13 @@ public class Cita_UseCardSkillHint : MonoBehaviour
 		Cita_AudioManager.Instance.PlaySoundGameCommon("music_dilog_button");
 		// Skill 100 is sent to the server at once. Skill 101 first switches the hand to discard
 		// selection with action panel 3.
-		switch (cardKillid) 
+		switch (cardSkillid) 
 		{
-		case 100:
-			Cita_SkillData skillData = new Cita_SkillData (100);
+		case (int)Cita_Card.OBSERVATORY:
+			Cita_SkillData skillData = new Cita_SkillData ((int)Cita_Card.OBSERVATORY);
 			Cita_Game_SendMessage.Instance ().SendPlayerActionUseSkill (skillData);
 			break;
-		case 101:
+		case (int)Cita_Card.EXPERIMENTLAB:
 			// The main button state is saved before the action panel replaces it.
 			Cita_Game.Instance ().panelPlayerAction.SavaMainButtonStatus ();
 			Cita_Game.Instance ().panelPlayerAction.Show (3);
