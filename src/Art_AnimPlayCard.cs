@@ -52,14 +52,14 @@ public class Art_AnimPlayCard
         if (orderCardIDs != null && orderCardIDs.Length == 2)
         {
             Art_Card_Data card = Art_CardHelper.Instance().GetCardDataByID(cardIDs[0]);
-            if (panelPlayer.IsLocateLeft() && card.bidType == 5)
+            if (panelPlayer.IsLocateLeft() && card.bidType == Art_BidType.BID_TYPE_PRICE_UNION)
             {
                 //左边的人打地产
                 orderCardIDs[0] = cardIDs[1];
                 orderCardIDs[1] = cardIDs[0];
             }
             else
-            if (panelPlayer.IsLocateLeft() == false && card.bidType != 5)
+            if (panelPlayer.IsLocateLeft() == false && card.bidType != Art_BidType.BID_TYPE_PRICE_UNION)
             {
                 orderCardIDs[0] = cardIDs[1];
                 orderCardIDs[1] = cardIDs[0];

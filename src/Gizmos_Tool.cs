@@ -305,23 +305,23 @@ public static class Gizmos_Tool
         onewayConsumeBalls.Remove(payIndex);
         // Turns balls of each non-pay color into pay-color balls, one consume card at a time,
         // while balls of that color remain.
-        foreach (var onetwuConsume in onewayConsumeBalls)
+        foreach (var notPayType in onewayConsumeBalls)
         {
             //获得对应类型的消耗队列数量
-            int consumeTypeNum = consumes[onetwuConsume].Count;
+            int consumeTypeNum = consumes[notPayType].Count;
             //体验倍数
             for (int i = 0; i < consumeTypeNum; i++)
             {
                 //如果对应类型的球的数量大于0
-                if (consumeSkills[onetwuConsume][0] + consumeSkills[onetwuConsume][1] > 0)
+                if (consumeSkills[notPayType][0] + consumeSkills[notPayType][1] > 0)
                 {
                     //计算体验倍数
-                    Gizmos_CardBean oneWayCard = consumes[onetwuConsume][0];
+                    Gizmos_CardBean oneWayCard = consumes[notPayType][0];
                     //消耗技能有效体验时间 当白给为2时，则体验2倍时间，最后完全不足就去除
                     int delayTime = 1;
                     // A card whose first entry takes 2 balls is used twice when at least 2 balls
                     // remain; delayTime is decided again for every card.
-                    if (oneWayCard.exchangeCardSkillBean.exchangeList[0].fromNum == 2 && consumeSkills[onetwuConsume][0] + consumeSkills[onetwuConsume][1] > 1)
+                    if (oneWayCard.exchangeCardSkillBean.exchangeList[0].fromNum == 2 && consumeSkills[notPayType][0] + consumeSkills[notPayType][1] > 1)
                     {
                         delayTime = 2;
                     }
@@ -330,14 +330,14 @@ public static class Gizmos_Tool
                     for (int j = 0; j < delayTime; j++)
                     {
                         //如果对应类型的白球存量大于0
-                        if (consumeSkills[onetwuConsume][0] > 0)
+                        if (consumeSkills[notPayType][0] > 0)
                         {
                             // Gained balls are spent before the player's own balls.
-                            consumeSkills[onetwuConsume][0]--;
+                            consumeSkills[notPayType][0]--;
                         }
                         else//没有白球就消耗黑球
                         {
-                            consumeSkills[onetwuConsume][1]--;
+                            consumeSkills[notPayType][1]--;
                         }
                     }
 
@@ -706,15 +706,15 @@ public static class Gizmos_Tool
 
             // For each other color, the balls taken from the player are the starting count minus
             // what is left in slot 1.
-            List<int> paticeBallList = new List<int>()
+            List<int> notPayTypes = new List<int>()
             {
             1,2,3,4
             };
 
             //移除购买类型
-            paticeBallList.Remove(CardPayType);
+            notPayTypes.Remove(CardPayType);
             //循环其他类型的消耗技能消耗消耗球
-            foreach (var type in paticeBallList)
+            foreach (var type in notPayTypes)
             {
                 switch (type)
                 {

@@ -44,7 +44,7 @@ public class MapScaler : MonoBehaviour {
 		// on screen per swipe.
 		if (dp != Vector3.zero) {
 			Vector3 mp = targetTransform.position;
-			mp += (Vector3)dp * Time.deltaTime * targetTransform.localScale.x  * 0.2f;
+			mp += dp * Time.deltaTime * targetTransform.localScale.x  * 0.2f;
 			targetTransform.position = mp;
 			// Each axis is clamped separately after the move, so a diagonal swipe against one edge
 			// still slides along the other axis.

@@ -30,7 +30,7 @@ public class MrJack_GameDefaultManager
     private bool _roleChessAlreadyMoved;
     private bool _roleSkillAlreadyUsed;
     /// <summary>
-    /// Start angle for the John_H_Waston piece; the unit is not shown here.
+    /// Start angle for the John_H_Waston piece.
     /// </summary>
     [HideInInspector] public int _John_H_WastonAngle = 30;
     private int _canoperate = 1;

@@ -26,7 +26,7 @@ namespace CatanIsland{
 		public void PrepareView(){
 
 			// Only the title child at index chooseType-1 is shown.
-			for (int i = titleView.transform.childCount, j = 0; j < i; j++) {
+			for (int count = titleView.transform.childCount, j = 0; j < count; j++) {
 				titleView.transform.GetChild (j).gameObject.SetActive (j == chooseType-1);
 
 			}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 namespace CatanIsland{
 	/// <summary>
-	/// Card carousel: slot index 2 is the centre card the selection points at; cards past the outer
+	/// Card carousel: slot index 3 is the centre card the selection points at; cards past the outer
 	/// slots wait hidden in leftCards and rightCards, nearest first.
 	/// </summary>
 	public class ViewUseCardControl:MonoBehaviour{
@@ -30,8 +30,8 @@ namespace CatanIsland{
 				go.GetComponent<Image> ().sprite = gameControl.CardImgs [cardBean.cardType - 1];
 					CardControl cc=go.GetComponent<CardControl>();
 					cc.cardBean=cardBean;
-					// The first card goes into the centre slot (index 3 = i+3 with i 0? no: index
-					// 3) and up to four fill slots 3 to 6; the rest are queued on the right.
+					// The first card goes into the centre slot 3 and up to four fill slots 3 to 6; the
+					// rest are queued on the right.
 					if (i < 4) {
 						go.transform.SetParent (showCardViews [i + 3],false);
 						go.transform.localScale = showCardScales [i + 3];
