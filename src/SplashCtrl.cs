@@ -313,7 +313,7 @@ public class SplashCtrl : MonoBehaviour
         {
             // Result 0 counts as success here; only then is the bound account remembered for a
             // later unset.
-            if ((int)result == 0)
+            if (result == XLMiPush.XLMiPushResult.SUCCESS)
             {
                 PlayerPrefs.SetString("XLMiPushAccount", NetManager.Instance().userData.userid.ToString());
             }

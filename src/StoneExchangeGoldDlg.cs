@@ -40,16 +40,16 @@ public class StoneExchangeGoldDlg : MonoBehaviour
         }
         // int.Parse throws on non-numeric or out-of-int-range text, so the input field has to
         // limit input to digits. Example: 50 diamonds shows 500 gold.
-        int stoneGetGold = int.Parse(str);
-        if (stoneGetGold >= 0 && stoneGetGold <= 100000)
+        int stoneNum = int.Parse(str);
+        if (stoneNum >= 0 && stoneNum <= 100000)
         {
-            transform.Find("ImageBG/TextNum").GetComponent<Text>().text = string.Format("可兑换的金币数：{0}", stoneGetGold * 10);
+            transform.Find("ImageBG/TextNum").GetComponent<Text>().text = string.Format("可兑换的金币数：{0}", stoneNum * 10);
         }
     }
 
     public void Go_Onclick()
     {
-        int stoneGetGold;
+        int stoneNum;
 
         if (string.IsNullOrEmpty(inputField.text))
         {
@@ -57,16 +57,16 @@ public class StoneExchangeGoldDlg : MonoBehaviour
             return;
         }
 
-        stoneGetGold = int.Parse(inputField.text);
+        stoneNum = int.Parse(inputField.text);
 
-        // Zero is rejected here though the preview accepts it; the upper bound keeps stoneGetGold
+        // Zero is rejected here though the preview accepts it; the upper bound keeps stoneNum
         // * 10 within int range.
-        if (stoneGetGold <= 0 || stoneGetGold > 100000)
+        if (stoneNum <= 0 || stoneNum > 100000)
         {
             CommonFunc.ShowMessage("请输入正确的钻石数量", 0, null);
             return;
         }
-        WebSendMessage.Instance().SendStoneToGoldExchangeService(stoneGetGold);
+        WebSendMessage.Instance().SendStoneToGoldExchangeService(stoneNum);
     }
 
 

@@ -62,7 +62,7 @@ public class SupportDlg : MonoBehaviour
             item.transform.Find("ImageBg").GetComponent<Button>().onClick.AddListener(delegate ()
             {
                 GameObject tip = Instantiate(ImageTip, transform);
-                tip.gameObject.SetActive(true);
+                tip.SetActive(true);
                 // Sibling index maps the item back to its data, which holds only while the
                 // children are exactly this list in order.
                 VIPInfoData payData = vipInfoDataList[item.transform.GetSiblingIndex()];
@@ -80,7 +80,7 @@ public class SupportDlg : MonoBehaviour
                 wechatpay.GetComponent<Button>().onClick.AddListener(delegate ()
                 {
                     WebSendMessage.Instance().SendCreateVipPayOrderService(2, payData.id, payData.costMoney);
-                    payType = 2; ;
+                    payType = 2;
                 });
 
                 close.GetComponent<Button>().onClick.AddListener(delegate ()
@@ -112,7 +112,7 @@ public class SupportDlg : MonoBehaviour
             case Pay.PayResult.Success:
                 {
                     CommonFunc.ShowMessage("支付成功", 0, null);
-                    WebSendMessage.Instance().SendQueryUserInfoService((NetManager.Instance().userData.userid));
+                    WebSendMessage.Instance().SendQueryUserInfoService(NetManager.Instance().userData.userid);
                 }
                 break;
             case Pay.PayResult.Cancel:
@@ -136,7 +136,7 @@ public class SupportDlg : MonoBehaviour
             case Pay.PayResult.Success:
                 {
                     CommonFunc.ShowMessage("支付成功", 0, null);
-                    WebSendMessage.Instance().SendQueryUserInfoService((NetManager.Instance().userData.userid));
+                    WebSendMessage.Instance().SendQueryUserInfoService(NetManager.Instance().userData.userid);
                 }
                 break;
             case Pay.PayResult.Cancel:

@@ -334,8 +334,7 @@ public class UserData
         // After a reset, gameRuleUrlList always holds exactly 18 empty slots instead of being
         // empty. Code that indexes it by position can then read an entry without going out of
         // range.
-        int count = 18;
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < 18; i++)
         {
             this.gameRuleUrlList.Add(string.Empty);
         }
@@ -765,8 +764,7 @@ public class SystemConfigData
     public int sendTrumpetCost;         // 发送喇叭消耗钻石
     public int kickUserCost;            // 踢人消耗钻石
     /// <summary>
-    /// The rate is x diamonds for 1 gold, as the existing comment says. For example, with a rate of
-    /// 10, 50 diamonds give 5 gold.
+    /// The rate is x diamonds for 1 gold. For example, with a rate of 10, 50 diamonds give 5 gold.
     /// </summary>
     public int stoneExGoldRate;            // 钻石兑换金币比率（x钻石兑换1金币）
     public bool isOpenGame;
