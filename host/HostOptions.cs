@@ -8,12 +8,12 @@ public class HostOptions
 
     public static HostOptions Parse(string[] args)
     {
-        HostOptions o = new HostOptions();
+        HostOptions options = new HostOptions();
         List<string> list = new List<string>(args);
         int i = list.IndexOf("--mode");
-        if (i >= 0 && i + 1 < list.Count) o.mode = list[i + 1];
+        if (i >= 0 && i + 1 < list.Count) options.mode = list[i + 1];
         i = list.IndexOf("--players");
-        if (i >= 0 && i + 1 < list.Count) o.players = int.Parse(list[i + 1]);
-        return o;
+        if (i >= 0 && i + 1 < list.Count) options.players = int.Parse(list[i + 1]);
+        return options;
     }
 }

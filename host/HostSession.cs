@@ -22,21 +22,18 @@ public class HostSession
     /// <summary>Extra commands a scene adds (the phone's part: push, link).</summary>
     public readonly Dictionary<string, Action<string>> commands = new Dictionary<string, Action<string>>();
 
-    public HostOptions options;
-
     private HostSession(TextWriter output) { this.output = output; }
 
     /// <summary>A fresh start of the app on this scene: no frame runs before the first wait.</summary>
     public static HostSession Start(string scene, HostOptions options, TextWriter output)
     {
-        HostSession s = new HostSession(output);
-        s.options = options;
+        HostSession session = new HostSession(output);
         UnityEngine.PlayerLoop.Reset();
-        Debug.sink = line => s.Print(line);
-        AudioSource.onPlay = (source, clip) => s.Print("[audio] " + source.name + " plays " + clip.name + (source.mute ? " (muted)" : ""));
-        SceneDef def = SceneDef.RegisterAll(scene, options, s);
+        Debug.sink = line => session.Print(line);
+        AudioSource.onPlay = (source, clip) => session.Print("[audio] " + source.name + " plays " + clip.name + (source.mute ? " (muted)" : ""));
+        SceneDef def = SceneDef.RegisterAll(scene, options, session);
         SceneManager.LoadNow(def.UnityName);
-        return s;
+        return session;
     }
 
     public void Print(string line) { output.WriteLine(line); output.Flush(); }
@@ -51,7 +48,7 @@ public class HostSession
         Expression call = Expression.Call(Expression.Constant(this), typeof(HostSession).GetMethod("PrintCallback"),
             Expression.Constant(label),
             Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object)))));
-        Expression body = invoke.ReturnType == typeof(void) ? call : (Expression)Expression.Block(call, Expression.Default(invoke.ReturnType));
+        Expression body = invoke.ReturnType == typeof(void) ? call : Expression.Block(call, Expression.Default(invoke.ReturnType));
         return Expression.Lambda(delegateType, body, ps).Compile();
     }
 

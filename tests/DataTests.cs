@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The data and rule libraries (user-data, art-cards, gizmos-pay), driven by the host's call and set.</summary>
+/// <summary>The data and rule libraries (the player's data, the Art card table, the Gizmos payment rules), driven by the host's call and set.</summary>
 public class DataTests
 {
     private const string Data = "NetManager.Instance().userData";

@@ -31,13 +31,12 @@ namespace DG.Tweening
         {
             if (killed || completed) return;
             elapsed = time;
-            float t = time;
             if (!started) { started = true; Begin(); }
             // Loops (-1: endless) replay the span; a Yoyo loop runs every second one backwards.
-            int loop = duration <= 0 ? 0 : (int)Math.Min(t / duration, int.MaxValue);
+            int loop = duration <= 0 ? 0 : (int)Math.Min(time / duration, int.MaxValue);
             bool end = duration <= 0 || loops >= 0 && loop >= loops;
             if (end) loop = Math.Max(loops, 1) - 1;
-            float p = end ? 1 : t / duration - loop;
+            float p = end ? 1 : time / duration - loop;
             if (loopType == LoopType.Yoyo && loop % 2 == 1) p = 1 - p;
             Apply(p, Eval(ease, p));
             if (end)
