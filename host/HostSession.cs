@@ -139,7 +139,7 @@ public class HostSession
         if (handlers.Length == 0) Print(path + " takes no such pointer event");
         Button button = go.GetComponent<Button>();
         if (button != null && !button.interactable && typeof(T) == typeof(IPointerClickHandler)) Print(path + " is not interactable");
-        PointerEventData e = new PointerEventData(null) { pointerPress = go, position = go.transform.position };
+        PointerEventData e = new PointerEventData(null);
         foreach (T h in handlers) send(h, e);
     }
 

@@ -228,7 +228,7 @@ public class CitaScene : SceneDef
             return;
         }
         Cita_HandCard handCard = hand.GetChild(int.Parse(args[0])).GetComponent<Cita_HandCard>();
-        UnityEngine.EventSystems.PointerEventData e = new UnityEngine.EventSystems.PointerEventData(null) { pointerPress = handCard.gameObject };
+        UnityEngine.EventSystems.PointerEventData e = new UnityEngine.EventSystems.PointerEventData(null);
         switch (args[1])
         {
             case "down": handCard.OnPointerDown(e); break;

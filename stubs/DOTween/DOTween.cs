@@ -106,7 +106,6 @@ namespace DG.Tweening
 
         public Sequence Append(Tween t) { lastStart = duration; return Place(duration, t); }
         public Sequence Join(Tween t) { return Place(lastStart, t); }
-        public Sequence Insert(float atPosition, Tween t) { return Place(atPosition, t); }
 
         internal override void Apply(float linear, float eased)
         {

@@ -41,8 +41,6 @@ namespace UnityEngine
             Object asset;
             return assets.TryGetValue(path, out asset) ? asset : null;
         }
-
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
     public static class PlayerPrefs
@@ -90,7 +88,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int i; return int.TryParse(GetString(key, null), out i) ? i : defaultValue; }
     }
 
@@ -104,8 +101,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1920;
-        public static int height = 1080;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 

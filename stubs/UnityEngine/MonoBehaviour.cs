@@ -34,9 +34,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -74,10 +74,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Clone(original, parent, instantiateInWorldSpace); }
-
-        public static Object Instantiate(Object original) { return Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
 
         private static Object Clone(Object original, Transform parent, bool worldSpace)
         {

@@ -14,7 +14,7 @@ namespace UnityEngine
         [SerializeField] private Vector3 m_LocalPosition = Vector3.zero;
         [SerializeField] private Vector3 m_LocalScale = Vector3.one;
 
-        public Transform parent { get { return m_Parent; } set { SetParent(value); } }
+        public Transform parent { get { return m_Parent; } }
         public int childCount { get { return children.Count; } }
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 

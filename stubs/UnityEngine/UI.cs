@@ -90,9 +90,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
-        public GameObject pointerPress;
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
@@ -108,7 +105,6 @@ namespace UnityEngine.UI
 
     public abstract class Graphic : UIBehaviour
     {
-        public Color color = Color.white;
         public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
