@@ -1,6 +1,6 @@
 // Stand-in for the DOTween tween library (DG.Tweening): tweens move, scale or jump a transform
 // towards their end over their duration on the player loop; a Sequence runs appended steps one
-// after another and joined or inserted ones together; OnComplete fires at the end.
+// after another and joined ones together; OnComplete fires at the end.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

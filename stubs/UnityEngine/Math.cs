@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine value types (Vector2, Vector3, Color, Rect, Mathf, Random):
+// Stand-in for Unity's UnityEngine value types (Vector2, Vector3, Rect, Mathf, Random):
 // only the members the game scripts use, computed as Unity does.
 using System;
 
