@@ -11,8 +11,6 @@ namespace UnityEngine
         private bool active = true;
         private Transform m_Transform;
 
-        public string tag = "Untagged";
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;

@@ -72,10 +72,10 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
-        private static Object Clone(Object original, Transform parent, bool worldSpace)
+        private static Object Clone(Object original, Transform parent)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is Component ? ((Component)original).gameObject : original as GameObject;
@@ -99,7 +99,7 @@ namespace UnityEngine
             {
                 if (pair.Key is Transform) CopyFields(pair.Key, pair.Value, map);
             }
-            if (parent != null) copy.transform.SetParent(parent, worldSpace);
+            if (parent != null) copy.transform.SetParent(parent, false);
             PlayerLoop.EndLoad();
             return original is Component ? (Object)map[original] : copy;
         }
@@ -108,7 +108,6 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
             copy.SetActiveRaw(source.activeSelf);
-            copy.tag = source.tag;
             map[source] = copy;
             map[source.transform] = copy.transform;
             foreach (Component c in source.RawComponents())
